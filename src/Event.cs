@@ -167,12 +167,12 @@ namespace SUP
                     //same hour, compare mins
                     else
                     {
-                        // Equal times never return 0. Both orders then report "less than", which
-                        // breaks the consistency Sort expects and can make it throw.
                         if (time.Minute > eve.time.Minute)
                             return decreasing_comparison;
-                        else 
+                        else if (time.Minute < eve.time.Minute)
                             return -decreasing_comparison;
+                        else
+                            return 0;
                     }
                 }
             }

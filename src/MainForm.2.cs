@@ -313,7 +313,7 @@ namespace SUP
                             lname = lname.Substring(0, nullIndex);
 
                         if (lname.StartsWith("" + (i + 1) + ": "))
-                            lname = lname.Substring(3);
+                            lname = lname.Substring(("" + (i + 1) + ": ").Length);
 
                         if (lname.Length == 0)
                         {
@@ -487,7 +487,7 @@ namespace SUP
 
                             // Shade labels use the same stored "N: " prefix as zone labels.
                             if (lname.StartsWith("" + (i + 1) + ": "))
-                                lname = lname.Substring(3);
+                                lname = lname.Substring(("" + (i + 1) + ": ").Length);
 
                             if (lname.Length == 0)
                             {

@@ -8,8 +8,9 @@ using System.Text;
 using System.Collections.Generic;
 using System.Xml;
 using Microsoft.Win32;
-using RFIDBarcode;
 using SUP;
+using HolidayS;
+using SignOffS;
 
 
 namespace SUP

@@ -1,4 +1,5 @@
-using System;
+﻿using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -10,6 +11,223 @@ namespace SUP
     /// </summary>
     public partial class MainForm : Form
     {
+        // The names of the TimeClockDayLightSaving parts of Config.cfg.
+        private const string CONFIG_STRING_DST_START_MONTH = "StartMonth";
+        private const string CONFIG_STRING_DST_START_WEEK = "StartWeek";
+        private const string CONFIG_STRING_DST_START_DAY = "StartDay";
+        private const string CONFIG_STRING_DST_END_MONTH = "EndMonth";
+        private const string CONFIG_STRING_DST_END_WEEK = "EndWeek";
+        private const string CONFIG_STRING_DST_END_DAY = "EndDay";
+        private const string CONFIG_STRING_DST_CHANGE_TIME = "ChangeTime";
+
+        // The characters the unit's display shows: printable ASCII.
+        private const string CharsSupportedByQSG = " !\"#$%&'()*+,-./0123456789:;<=>?@ABCDEFGHIJKLMNOPQRSTUVWXYZ[\\]^_`abcdefghijklmnopqrstuvwxyz{|}~";
+
+        private Config cfg;
+        private Database db;
+        private Device dev;
+        private bool connected = false;
+        private string lastFile = "";
+
+        // The version and device type of each configuration in Config.cfg.
+        private List<KeyValuePair<string, string>> configurations;
+
+        // The timeclock events of each day, and the holidays.
+        private List<Event>[] events;
+        private List<DateTime> holidays = new List<DateTime>();
+        private int selectedRow = -1;
+        private int selectedCol = -1;
+        private bool updatingTimeclock = false;
+        private bool advZoneMode = false;
+
+        public MainForm()
+        {
+            InitializeComponent();
+
+            cfg = new Config();
+            db = new Database();
+            dev = new Device();
+
+            if (!cfg.LoadXML(Application.StartupPath + "\\Config.cfg"))
+            {
+                MessageBox.Show("ERROR: Could not load Config.cfg", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+
+            // Fill the firmware list with each version once
+            configurations = new List<KeyValuePair<string, string>>();
+            foreach (string c in cfg.GetAvailableConfigurations())
+            {
+                string[] pair = c.Split(':');
+                configurations.Add(new KeyValuePair<string, string>(pair[0], pair[1]));
+                if (!cboFirmware.Items.Contains(pair[0]))
+                {
+                    cboFirmware.Items.Add(pair[0]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens a saved database in the configuration it names. A file that cannot be read, or
+        /// whose configuration Config.cfg lacks, is reported and the open one stays.
+        /// </summary>
+        public void OpenFile(string filename)
+        {
+            Log.WriteToLog(this.GetType().ToString(), "Opening file '" + filename + "'");
+
+            Config newCfg = new Config();
+            Database newDb = new Database();
+            try
+            {
+                KeyValuePair<string, string> saved = newDb.GetSavedConfig(filename);
+                newCfg.LoadXML(Application.StartupPath + "\\Config.cfg");
+                if (saved.Key == null || !newCfg.SetConfiguration(saved.Key, saved.Value))
+                {
+                    MessageBox.Show("The file '" + filename + "' was saved for a configuration that is not supported.",
+                        "Open File", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    return;
+                }
+
+                newDb.InitializeDatabase(newCfg);
+                if (!newDb.LoadFile(filename))
+                {
+                    throw new Exception("the data does not fit its configuration");
+                }
+            }
+            catch (Exception e)
+            {
+                Log.WriteToLog(this.GetType().ToString(), "Error: Could not open file: " + e.Message);
+                MessageBox.Show("Could not open the file '" + filename + "'.", "Open File",
+                    MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+
+            cfg = newCfg;
+            db = newDb;
+            lastFile = filename;
+
+            FileLoadIsInProgress = true;
+            cboFirmware.SelectedItem = cfg.GetVersion();
+            cboDevType.SelectedItem = cfg.GetDevType();
+            FileLoadIsInProgress = false;
+
+            InitializeUI();
+            UpdateUI();
+        }
+
+        private void InitializeUI()
+        {
+            InitializeSetup();
+            InitializeZones();
+            InitializeScenes();
+            InitializeTimeclock();
+            InitializeSensors();
+        }
+
+        private void UpdateUI()
+        {
+            UpdateSetupControls();
+            UpdateZoneControls();
+            UpdateSceneControls();
+            UpdateTimeclock();
+            UpdateSensors();
+        }
+
+        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            validateAllLabels();
+            showSaveDialog();
+        }
+
+        private void privacyNoticeToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            showPrivacyNotice("https://www.belridor.com/privacy");
+        }
+
+        /// <summary>
+        /// Connects to the unit, or disconnects when connected. The unit's code version and
+        /// database revision choose the configuration.
+        /// </summary>
+        private void connectToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (connected)
+            {
+                disconnectFromQSG();
+                return;
+            }
+
+            DeviceResult result = dev.Connect();
+            string version = "";
+            int databaseRev = 0;
+            if (result == DeviceResult.Success)
+            {
+                result = dev.GetCodeRev(ref version);
+            }
+            if (result == DeviceResult.Success)
+            {
+                result = dev.GetDatabaseRev(version, ref databaseRev);
+            }
+            if (result != DeviceResult.Success)
+            {
+                Log.WriteToLog(this.GetType().ToString(), "Error: Could not connect: " + Device.GetErrorString(result));
+                MessageBox.Show(Device.GetErrorString(result), "Connect", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+
+            // The revision is named like "D07U18": its high byte, then its low byte
+            string databaseRevString = "D" + (databaseRev >> 8).ToString("00") + "U" + (databaseRev & 0xFF).ToString("00");
+            string compatibleCodeRev = "";
+            Config devCfg = new Config();
+            devCfg.LoadXML(Application.StartupPath + "\\Config.cfg");
+            if (!devCfg.SearchForSupportedConfigurationByDatabaseRev(version, cboDevType.Text, databaseRevString, ref compatibleCodeRev))
+            {
+                MessageBox.Show("The device's firmware " + version + " (" + databaseRevString + ") is not supported.",
+                    "Connect", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
+
+            cboFirmware.SelectedItem = compatibleCodeRev;
+
+            connected = true;
+            this.toolStripStatusLabel1.Text = "Device: " + dev.GetSerial() + " (" + version + ")";
+            this.connectToolStripMenuItem.Text = "Disconnect";
+            this.transferToolStripMenuItem.Enabled = true;
+            this.cboFirmware.Enabled = false;
+            this.cboDevType.Enabled = false;
+            this.cboNumZones.Enabled = false;
+            tmrConnection.Start();
+        }
+
+        private void tmrConnection_Tick(object sender, EventArgs e)
+        {
+            DeviceResult result = dev.Connect();
+            if (result != DeviceResult.Success)
+            {
+                disconnectFromQSG();
+                MessageBox.Show("The connection to the device was lost: " + Device.GetErrorString(result),
+                    "Connection", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        private void transferToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            validateAllLabels();
+            Transfer t = new Transfer(db, dev, cfg, new ReadFromDeviceCallback(ReadFromDevice),
+                new WriteToDeviceCallback(WriteToDevice));
+            t.ShowDialog();
+        }
+
+        private void ReadFromDevice(Database newDb)
+        {
+            db = newDb;
+            UpdateUI();
+        }
+
+        // Restarts the unit so it runs on what was written.
+        private void WriteToDevice()
+        {
+            dev.ResetDevice();
+        }
+
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //force holidays edit to finish
