@@ -394,6 +394,8 @@ namespace SUP
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            // Disposing the holiday grid removes its rows; nothing is saved from a closing window.
+            updatingTimeclock = true;
             if (disposing && (components != null))
             {
                 components.Dispose();

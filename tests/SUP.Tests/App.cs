@@ -131,6 +131,7 @@ namespace SUP.Tests
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer = DialogResult.OK;
         public Action<Form> OnForm;
+        public Action OnTick;
 
         private readonly List<Form> seen = new List<Form>();
         private readonly Timer timer = new Timer();
@@ -145,6 +146,10 @@ namespace SUP.Tests
 
         private void Tick(object sender, EventArgs e)
         {
+            if (OnTick != null)
+            {
+                OnTick();
+            }
             foreach (Form f in new ArrayList(Application.OpenForms))
             {
                 if (f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
@@ -163,6 +168,37 @@ namespace SUP.Tests
                     {
                         f.DialogResult = DialogResult.Cancel;
                     }
+                }
+            }
+        }
+
+        /// <summary>Picks a file in an open or save dialog and accepts it.</summary>
+        public static void ChooseFile(Form dialog, string file)
+        {
+            foreach (Control c in All(dialog))
+            {
+                if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
+                {
+                    c.Text = file;
+                }
+            }
+            foreach (Control c in All(dialog))
+            {
+                if (c is Button && (c.Text == "Open" || c.Text == "Save"))
+                {
+                    ((Button)c).PerformClick();
+                }
+            }
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c))
+                {
+                    yield return child;
                 }
             }
         }
