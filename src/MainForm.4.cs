@@ -351,7 +351,7 @@ namespace SUP
         private void cboNumZones_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Throws if this fires with no selection. The same applies to the other combo handlers
-            // that call SelectedItem.ToString().
+            // that call SelectedItem.ToString(), except the CCI mode's.
             string numZones = cboNumZones.SelectedItem.ToString();
             byte[] data = cfg.GetValueFromName("NumberOfZones", "NumberOfZones", numZones);
             db.UpdatePart("NumberOfZones", "NumberOfZones", 0, data);
@@ -419,6 +419,8 @@ namespace SUP
 
         private void cboCciMode_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // FilterCciModes removes "Emergency" while it may be selected, leaving no selection.
+            if (cboCciMode.SelectedItem == null) return;
             string cciMode = cboCciMode.SelectedItem.ToString();
             byte[] data = cfg.GetValueFromName("CCIMode", "CCIMode", cciMode);
             db.UpdatePart("CCIMode", "CCIMode", 0, data);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -85,6 +86,142 @@ namespace SUP.Tests
             }
             Assert.Equal("4", App.Get<ComboBox>(form, "cboNumZones").Text);
             Assert.Equal(new byte[] { 4 }, App.Part(form, "NumberOfZones", "NumberOfZones"));
+            form.Close();
+        }
+            [Fact]
+        public void SaveWritesAFileThatOpensAgainAndShowsItInTheTitle()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "sup-tests-save.qsg");
+            File.Delete(file);
+            MainForm form = App.Start();
+            App.Get<ComboBox>(form, "cboSaveMode").SelectedItem = "Disabled";
+            using (new Modals(f => Modals.ChooseFile(f, file)))
+            {
+                App.Click(form, "saveToolStripMenuItem");
+            }
+            Assert.EndsWith(" - " + file, form.Text);
+            form.Close();
+
+            form = App.Start(file);
+            Assert.Equal("Disabled", App.Get<ComboBox>(form, "cboSaveMode").Text);
+            Assert.Equal("Disabled", App.Name(form, "SaveMode", "SaveMode"));
+            form.Close();
+        }
+
+        [Fact]
+        public void SetupChangesLandInTheDatabaseAndTheGridsFollow()
+        {
+            MainForm form = App.Start();
+            App.Get<ComboBox>(form, "cboNumZones").SelectedItem = "3";
+            App.Get<ComboBox>(form, "cboNumShades").SelectedItem = "2";
+            App.Get<CheckBox>(form, "chkIR").Checked = false;
+            App.Get<CheckBox>(form, "chkBacklight").Checked = false;
+            App.Get<ComboBox>(form, "cboWirelessMode").SelectedItem = "Enabled";
+            ComboBox cciType = App.Get<ComboBox>(form, "cboCciType");
+            ComboBox cciMode = App.Get<ComboBox>(form, "cboCciMode");
+
+            // "Emergency" is offered only with maintained inputs.
+            cciMode.SelectedItem = "Emergency";
+            Assert.Equal("Emergency", App.Name(form, "CCIMode", "CCIMode"));
+            cciType.SelectedItem = "Momentary";
+            Assert.DoesNotContain("Emergency", cciMode.Items.Cast<string>());
+            Assert.Equal("Scene Select", cciMode.Text);
+            cciMode.SelectedItem = "Partition";
+            cciType.SelectedItem = "Maintained";
+            Assert.Equal("Emergency", cciMode.Items[5]);
+
+            Assert.Equal(3, App.Get<DataGridView>(form, "dataZoneInfo").Rows.Count);
+            Assert.Equal(2, App.Get<DataGridView>(form, "dataShadeInfo").Rows.Count);
+
+            form = App.SaveAndReopen(form);
+            Assert.Equal(new[] { "3", "2", "Enabled", "Maintained", "Partition" }, new[] {
+                App.Get<ComboBox>(form, "cboNumZones").Text, App.Get<ComboBox>(form, "cboNumShades").Text,
+                App.Get<ComboBox>(form, "cboWirelessMode").Text, App.Get<ComboBox>(form, "cboCciType").Text,
+                App.Get<ComboBox>(form, "cboCciMode").Text });
+            Assert.False(App.Get<CheckBox>(form, "chkIR").Checked);
+            Assert.Equal(new byte[] { 0 }, App.Part(form, "BackLight", "BackLight"));
+            Assert.Equal(3, App.Get<DataGridView>(form, "dataZoneInfo").Rows.Count);
+            form.Close();
+        }
+
+        [Fact]
+        public void ZoneLabelsLoadTypesTrimsAndShadeLabelsLand()
+        {
+            MainForm form = App.Start();
+            DataGridView zones = App.Get<DataGridView>(form, "dataZoneInfo");
+            zones.Rows[1].Cells["ZoneLabel"].Value = "Kitchen";
+
+            // Advanced shows the trims, which follow the load type's entry in LoadInfo.xml.
+            App.Call(form, "lnkAdvanced_LinkClicked", null, new LinkLabelLinkClickedEventArgs(null));
+            Assert.True(zones.Columns["ZoneLowEnd"].Visible);
+            zones.Rows[2].Cells["ZoneLoadType"].Value = "Fluorescent";
+            Assert.Equal("20%", zones.Rows[2].Cells["ZoneLowEnd"].Value);
+            zones.Rows[2].Cells["ZoneHighEnd"].Value = "80%";
+            App.Get<CheckBox>(form, "chkMinLevel").Checked = true;
+            App.Get<CheckBox>(form, "chkDmxAffected").Checked = true;
+
+            App.Get<ComboBox>(form, "cboNumShades").SelectedItem = "1";
+            App.Get<DataGridView>(form, "dataShadeInfo").Rows[0].Cells["ShadeLabel"].Value = "Blinds";
+
+            form = App.SaveAndReopen(form);
+            Assert.Equal("2: Kitchen", App.Name(form, "ZoneInfo", "Label", 1));
+            Assert.Equal("Kitchen", App.Get<DataGridView>(form, "dataZoneInfo").Rows[1].Cells["ZoneLabel"].Value);
+            Assert.Equal("Fluorescent", App.Name(form, "ZoneInfo", "LoadType", 2));
+            Assert.Equal(new byte[] { 20 }, App.Part(form, "Switchleg", "LowEndTrims", 2));
+            Assert.Equal(new byte[] { 80 }, App.Part(form, "Switchleg", "HighEndTrims", 2));
+            Assert.Equal(new byte[] { 1 }, App.Part(form, "MinimumLevel", "MinimumLevel"));
+            Assert.Equal(new byte[] { 1 }, App.Part(form, "DMXMasterRLEffect", "DMXMasterRLEffect"));
+            Assert.Equal("1: Blinds", App.Get<Config>(form, "cfg").GetNameFromValue("ShadeLabels", "ShadeLabels", App.Part(form, "ShadeLabels", "ShadeLabels")));
+            form.Close();
+        }
+
+        [Fact]
+        public void LabelsLoseUnsupportedCharactersWithAMessage()
+        {
+            MainForm form = App.Start();
+            DataGridView zones = App.Get<DataGridView>(form, "dataZoneInfo");
+            object args = Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { zones.Columns["ZoneLabel"].Index, 0, "Caf\u00e9\u20ac" }, null);
+            using (Modals modals = new Modals())
+            {
+                App.Call(form, "dataZoneInfo_CellValidating", zones, args);
+                Assert.Single(modals.Messages);
+                Assert.Contains("\u00e9 \u20ac", modals.Messages[0]);
+            }
+            Assert.Equal("1: Caf", App.Name(form, "ZoneInfo", "Label", 0));
+            form.Close();
+        }
+
+        [Fact]
+        public void SceneLabelsFadesLevelsUnaffectedAndShadesLand()
+        {
+            MainForm form = App.Start();
+            App.Get<ComboBox>(form, "cboNumShades").SelectedItem = "1";
+            DataGridView scenes = App.Get<DataGridView>(form, "dataSceneInfo");
+            scenes.Rows[3].Cells["SceneLabel"].Value = "Dinner";
+            scenes.Rows[3].Cells["SceneFade"].Value = "10 sec";
+
+            // The level grids show the current scene.
+            scenes.CurrentCell = scenes.Rows[3].Cells["SceneLabel"];
+            DataGridView levels = App.Get<DataGridView>(form, "dataZoneLevels");
+            levels.Rows[1].Cells["ZoneLevel"].Value = "50%";
+            levels.Rows[4].Cells["Unaffected"].Value = true;
+            App.Get<DataGridView>(form, "dataShadeLevels").Rows[0].Cells["ShadeLevel"].Value = "Close";
+
+            form = App.SaveAndReopen(form);
+            Assert.Equal("3: Dinner", App.Name(form, "SceneInfo", "Label", 3));
+            Assert.Equal("10 sec", App.Name(form, "SceneInfo", "FadeTime", 3));
+            Assert.Equal(128, App.Part(form, "SceneInfo", "Levels", 3)[1]);
+            Assert.Equal(new byte[] { 0x10, 0, 0, 0 }, App.Part(form, "SceneInfo", "UnaffectedBitmap", 3));
+            Assert.Equal("Close", App.Name(form, "SceneInfo", "Shade1", 3));
+            Assert.Equal("Unaffected", App.Name(form, "SceneInfo", "Shade1", 2));
+
+            scenes = App.Get<DataGridView>(form, "dataSceneInfo");
+            scenes.CurrentCell = scenes.Rows[3].Cells["SceneLabel"];
+            Assert.Equal("Dinner", scenes.Rows[3].Cells["SceneLabel"].Value);
+            Assert.Equal("50%", App.Get<DataGridView>(form, "dataZoneLevels").Rows[1].Cells["ZoneLevel"].Value);
+            Assert.True(App.Get<DataGridView>(form, "dataZoneLevels").Rows[4].Cells["ZoneLevel"].ReadOnly);
             form.Close();
         }
     }
