@@ -766,9 +766,9 @@ namespace SUP
                 byte[] value = cfg.GetValueFromName("TimeClockDayLightSaving", "Enabled", configStr);
                 this.db.UpdatePart("TimeClockDayLightSaving", "Enabled", 0, value);
 
-                // Simplify preventing redundant code for setting configuration
-                // index changed will handle configuration saving
-                cboDSTMode_SelectedIndexChanged(null, null);
+                // Refills the mode list, which is empty when DST was off as the file opened, and
+                // selects the stored mode; its index change saves it and updates the dates.
+                UpdateTimeclockDST();
             }
         }
 

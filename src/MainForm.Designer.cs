@@ -842,6 +842,11 @@
             0,
             0,
             0});
+            this.numDelayToFlash.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
             this.numDelayToFlash.Name = "numDelayToFlash";
             this.numDelayToFlash.Size = new System.Drawing.Size(80, 20);
             this.numDelayToFlash.TabIndex = 4;
@@ -864,6 +869,11 @@
             0,
             0,
             0});
+            this.numDelayToOff.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
             this.numDelayToOff.Name = "numDelayToOff";
             this.numDelayToOff.Size = new System.Drawing.Size(80, 20);
             this.numDelayToOff.TabIndex = 6;
@@ -883,6 +893,11 @@
             this.numFlashCount.Location = new System.Drawing.Point(150, 106);
             this.numFlashCount.Maximum = new decimal(new int[] {
             255,
+            0,
+            0,
+            0});
+            this.numFlashCount.Minimum = new decimal(new int[] {
+            1,
             0,
             0,
             0});
@@ -1492,6 +1507,11 @@
             this.numAutoTurnoff.Location = new System.Drawing.Point(150, 143);
             this.numAutoTurnoff.Maximum = new decimal(new int[] {
             65535,
+            0,
+            0,
+            0});
+            this.numAutoTurnoff.Minimum = new decimal(new int[] {
+            1,
             0,
             0,
             0});
