@@ -74,6 +74,14 @@ namespace SUP
         {
             Log.WriteToLog(this.GetType().ToString(), "Opening file '" + filename + "'");
 
+            // A window that holds no configuration yet starts from the defaults, so it still works
+            // when the file named cannot be opened.
+            string defaults = Application.StartupPath + "\\defaults.dat";
+            if (cfg.GetVersion() == "" && filename != defaults)
+            {
+                OpenFile(defaults);
+            }
+
             Config newCfg = new Config();
             Database newDb = new Database();
             try

@@ -88,7 +88,26 @@ namespace SUP.Tests
             Assert.Equal(new byte[] { 4 }, App.Part(form, "NumberOfZones", "NumberOfZones"));
             form.Close();
         }
-            [Fact]
+
+        [Fact]
+        public void AFileThatCannotOpenAtStartLeavesTheDefaults()
+        {
+            string missing = App.Data("sup-tests-missing.qsg");
+            MainForm form = new MainForm();
+            using (Modals modals = new Modals())
+            {
+                form.OpenFile(missing);
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "Could not open the file '" + missing + "'." }, modals.Messages);
+                Assert.Equal("v6.02:SUP-6Z", App.Get<Config>(form, "cfg").GetConfiguration());
+                Assert.Equal("6", App.Get<ComboBox>(form, "cboNumZones").Text);
+                App.Click(form, "btnPassword");
+            }
+            form.Close();
+        }
+
+        [Fact]
         public void SaveWritesAFileThatOpensAgainAndShowsItInTheTitle()
         {
             string file = Path.Combine(Path.GetTempPath(), "sup-tests-save.qsg");
