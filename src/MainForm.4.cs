@@ -419,7 +419,7 @@ namespace SUP
 
         private void cboCciMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // FilterCciModes removes "Emergency" while it may be selected, leaving no selection.
+            // FilterCciModes clears the selection before it removes "Emergency".
             if (cboCciMode.SelectedItem == null) return;
             string cciMode = cboCciMode.SelectedItem.ToString();
             byte[] data = cfg.GetValueFromName("CCIMode", "CCIMode", cciMode);
@@ -444,6 +444,9 @@ namespace SUP
 
             if (cciType == "Momentary")
             {
+                // Mono's ComboBox moves a later selection onto "Emergency" while removing it;
+                // with no selection, the reselection below is a real change and stores the mode.
+                cboCciMode.SelectedIndex = -1;
                 cboCciMode.Items.Remove("Emergency");
             }
             else if (cciType == "Maintained")

@@ -588,6 +588,7 @@
             this.dataZoneInfo.Size = new System.Drawing.Size(554, 381);
             this.dataZoneInfo.Name = "dataZoneInfo";
             this.dataZoneInfo.TabIndex = 0;
+            this.dataZoneInfo.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataLabels_CellEndEdit);
             this.dataZoneInfo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataZoneInfo_CellValidating);
             this.dataZoneInfo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataZoneInfo_CellValueChanged);
             this.dataZoneInfo.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataZoneInfo_CurrentCellDirtyStateChanged);
@@ -613,6 +614,7 @@
             this.dataShadeInfo.Size = new System.Drawing.Size(354, 91);
             this.dataShadeInfo.Name = "dataShadeInfo";
             this.dataShadeInfo.TabIndex = 0;
+            this.dataShadeInfo.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataLabels_CellEndEdit);
             this.dataShadeInfo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataShadeInfo_CellValidating);
             this.dataShadeInfo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataShadeInfo_CellValueChanged);
             this.dataShadeInfo.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataShadeInfo_CurrentCellDirtyStateChanged);
@@ -678,6 +680,7 @@
             this.dataSceneInfo.Name = "dataSceneInfo";
             this.dataSceneInfo.TabIndex = 0;
             this.dataSceneInfo.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataSceneInfo_CellEnter);
+            this.dataSceneInfo.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataLabels_CellEndEdit);
             this.dataSceneInfo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataSceneInfo_CellValidating);
             this.dataSceneInfo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataSceneInfo_CellValueChanged);
             this.dataSceneInfo.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataSceneInfo_CurrentCellDirtyStateChanged);
@@ -701,6 +704,7 @@
             this.dataZoneLevels.Size = new System.Drawing.Size(440, 400);
             this.dataZoneLevels.Name = "dataZoneLevels";
             this.dataZoneLevels.TabIndex = 2;
+            this.dataZoneLevels.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataCheckBoxes_CellContentClick);
             this.dataZoneLevels.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataZoneLevels_CellValueChanged);
             this.dataZoneLevels.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataZoneLevels_CurrentCellDirtyStateChanged);
             // 
@@ -1376,6 +1380,8 @@
             this.dataHolidays.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.dataHolidays_RowsRemoved);
             this.dataHolidays.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataHolidays_KeyDown);
             this.dataHolidays.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataHolidays_MouseDown);
+            // Mono's grid selects the clicked cell after MouseDown; the row is selected again on MouseUp.
+            this.dataHolidays.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dataHolidays_MouseDown);
             // 
             // tabSensors
             // 
@@ -1571,6 +1577,7 @@
             this.dataOccLevels.Size = new System.Drawing.Size(596, 344);
             this.dataOccLevels.Name = "dataOccLevels";
             this.dataOccLevels.TabIndex = 14;
+            this.dataOccLevels.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataCheckBoxes_CellContentClick);
             this.dataOccLevels.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataOccLevels_CellValueChanged);
             this.dataOccLevels.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataOccLevels_CurrentCellDirtyStateChanged);
             // 
@@ -1615,6 +1622,7 @@
             this.dataDaylightEnabled.Size = new System.Drawing.Size(314, 528);
             this.dataDaylightEnabled.Name = "dataDaylightEnabled";
             this.dataDaylightEnabled.TabIndex = 2;
+            this.dataDaylightEnabled.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataCheckBoxes_CellContentClick);
             this.dataDaylightEnabled.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataDaylightEnabled_CellValueChanged);
             this.dataDaylightEnabled.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataDaylightEnabled_CurrentCellDirtyStateChanged);
             // 

@@ -1,6 +1,7 @@
 ﻿using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
 
@@ -352,6 +353,30 @@ namespace SUP
             }
             return false;
         }
+
+        // Mono's grid commits the typed label after CellValidating has written the cleaned one,
+        // so the characters it reported are removed again once the edit ends.
+        private void dataLabels_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex];
+            if (cell.Value is string && !((string)cell.Value).All(charIsValidForLabels))
+            {
+                cell.Value = new string(((string)cell.Value).Where(charIsValidForLabels).ToArray());
+            }
+        }
+
+        // Mono's grid raises no CurrentCellDirtyStateChanged when a check box is clicked, so the
+        // click's edit is ended here and CellValueChanged stores it at once, while the row it
+        // belongs to is still shown.
+        private void dataCheckBoxes_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView grid = (DataGridView)sender;
+            if (grid[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell)
+            {
+                grid.EndEdit();
+            }
+        }
+
         public void showSaveDialog()
         {
             SaveFileDialog d = new SaveFileDialog();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -95,6 +96,27 @@ namespace SUP.Tests
         {
             Call(o, name + "_Click", Get<object>(o, name), EventArgs.Empty);
             Application.DoEvents();
+        }
+
+        /// <summary>Clicks the middle of a grid's cell through the control's own mouse methods.</summary>
+        public static void ClickCell(DataGridView grid, int column, int row, MouseButtons button = MouseButtons.Left)
+        {
+            Rectangle r = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs m = new MouseEventArgs(button, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string on in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            {
+                typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { m });
+            }
+            Application.DoEvents();
+        }
+
+        /// <summary>Types text into a grid's cell as the user edits it.</summary>
+        public static void TypeInCell(DataGridView grid, int row, string column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
         }
 
         /// <summary>The bytes of one part in the main window's database.</summary>

@@ -162,8 +162,7 @@ namespace SUP.Tests
                 App.Call(form, "dataHolidays_KeyDown", g, new KeyEventArgs(Keys.Delete));
                 Assert.Equal("January 01,December 25 / January 01,December 25", Holidays(form));
 
-                Rectangle r = g.GetCellDisplayRectangle(0, 0, false);
-                App.Call(form, "dataHolidays_MouseDown", g, new MouseEventArgs(MouseButtons.Right, 1, r.X + 5, r.Y + 5, 0));
+                App.ClickCell(g, 0, 0, MouseButtons.Right);
                 App.Click(form, "mnuDeleteHoliday");
                 Assert.Equal("December 25 / December 25", Holidays(form));
                 Assert.Empty(modals.Messages);

@@ -248,5 +248,49 @@ namespace SUP.Tests
             Assert.Equal(new object[] { true, false, true, false }, new[] { grid.Rows[0].Cells["Enabled"].Value, grid.Rows[1].Cells["Enabled"].Value, grid.Rows[5].Cells["Enabled"].Value, grid.Rows[16].Cells["Enabled"].Value });
             form.Close();
         }
+
+        /// <summary>Saves through File > Save and opens the file in a second window.</summary>
+        private static MainForm SaveThroughTheMenuAndOpen(MainForm form)
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sup-tests-ticks.qsg");
+            System.IO.File.Delete(file);
+            using (new Modals(f => Modals.ChooseFile(f, file)))
+            {
+                App.Click(form, "saveToolStripMenuItem");
+            }
+            return App.Start(file);
+        }
+
+        [Fact]
+        public void TheLastTickInEachCheckBoxGridIsSaved()
+        {
+            MainForm form = App.Start();
+            TabControl tabs = App.Get<TabControl>(form, "tabSections");
+            tabs.SelectedTab = App.Get<TabPage>(form, "tabSensors");
+            Combo(form, "cboDaylightMode").SelectedItem = "Enabled";
+            Combo(form, "cboOccupancyMode").SelectedItem = "Zone Mode";
+            Application.DoEvents();
+            DataGridView daylight = App.Get<DataGridView>(form, "dataDaylightEnabled");
+            DataGridView occupancy = App.Get<DataGridView>(form, "dataOccLevels");
+            App.ClickCell(occupancy, occupancy.Columns["OccAffected"].Index, 2);
+            App.ClickCell(daylight, daylight.Columns["Enabled"].Index, 3);
+            App.ClickCell(daylight, daylight.Columns["Enabled"].Index, 7);
+            MainForm saved = SaveThroughTheMenuAndOpen(form);
+            Assert.Equal(new byte[] { 0x88, 4 }, new[] { App.Part(saved, "DaylightEnabled", "DaylightEnabled")[0], App.Part(saved, "OccupancyAffected", "OccupiedAffected")[0] });
+            saved.Close();
+
+            // A zone's tick belongs to the scene shown when it was made, not to the next one chosen.
+            tabs.SelectedTab = App.Get<TabPage>(form, "tabScenes");
+            Application.DoEvents();
+            DataGridView scenes = App.Get<DataGridView>(form, "dataSceneInfo");
+            DataGridView levels = App.Get<DataGridView>(form, "dataZoneLevels");
+            App.ClickCell(scenes, scenes.Columns["SceneLabel"].Index, 3);
+            App.ClickCell(levels, levels.Columns["Unaffected"].Index, 4);
+            App.ClickCell(scenes, scenes.Columns["SceneLabel"].Index, 5);
+            saved = SaveThroughTheMenuAndOpen(form);
+            Assert.Equal(new byte[] { 0x10, 0 }, new[] { App.Part(saved, "SceneInfo", "UnaffectedBitmap", 3)[0], App.Part(saved, "SceneInfo", "UnaffectedBitmap", 5)[0] });
+            saved.Close();
+            form.Close();
+        }
     }
 }

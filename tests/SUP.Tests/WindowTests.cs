@@ -195,20 +195,70 @@ namespace SUP.Tests
         }
 
         [Fact]
-        public void LabelsLoseUnsupportedCharactersWithAMessage()
+        public void LabelsTypedWithUnsupportedCharactersAreCleanedInTheCellAndTheFile()
         {
             MainForm form = App.Start();
+            App.Get<ComboBox>(form, "cboNumShades").SelectedItem = "1";
             DataGridView zones = App.Get<DataGridView>(form, "dataZoneInfo");
-            object args = Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
-                BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new object[] { zones.Columns["ZoneLabel"].Index, 0, "Caf\u00e9\u20ac" }, null);
+            DataGridView scenes = App.Get<DataGridView>(form, "dataSceneInfo");
+            DataGridView shades = App.Get<DataGridView>(form, "dataShadeInfo");
             using (Modals modals = new Modals())
             {
-                App.Call(form, "dataZoneInfo_CellValidating", zones, args);
-                Assert.Single(modals.Messages);
-                Assert.Contains("\u00e9 \u20ac", modals.Messages[0]);
+                App.TypeInCell(zones, 2, "ZoneLabel", "CafBar\u00e9\u00a7");
+                App.TypeInCell(scenes, 4, "SceneLabel", "Party\u00e9Time");
+                App.TypeInCell(shades, 0, "ShadeLabel", "Bl\u00e9inds");
+                Assert.Equal(3, modals.Messages.Count);
+                Assert.EndsWith("\u00e9 \u00a7 ", modals.Messages[0]);
             }
-            Assert.Equal("1: Caf", App.Name(form, "ZoneInfo", "Label", 0));
+            Assert.Equal(new object[] { "CafBar", "PartyTime", "Blinds" },
+                new[] { zones.Rows[2].Cells["ZoneLabel"].Value, scenes.Rows[4].Cells["SceneLabel"].Value, shades.Rows[0].Cells["ShadeLabel"].Value });
+            Assert.Equal(new[] { "3: CafBar", "4: PartyTime", "1: Blinds" },
+                new[] { App.Name(form, "ZoneInfo", "Label", 2), App.Name(form, "SceneInfo", "Label", 4), App.Name(form, "ShadeLabels", "ShadeLabels") });
+            form.Close();
+        }
+
+        [Fact]
+        public void CciModeAfterMomentaryInputsIsStoredAsShown()
+        {
+            MainForm form = App.Start();
+            App.Get<ComboBox>(form, "cboCciType").SelectedItem = "Momentary";
+            App.Get<ComboBox>(form, "cboCciMode").SelectedItem = "After Hours";
+            using (new Modals(f => f.BeginInvoke(new Action(() => App.Click(f, "btnOK")))))
+            {
+                App.Click(form, "btnPassword");
+            }
+            Assert.Equal(new[] { "After Hours", "After Hours" }, new[] { App.Get<ComboBox>(form, "cboCciMode").Text, App.Name(form, "CCIMode", "CCIMode") });
+
+            form = App.SaveAndReopen(form);
+            Assert.Equal(new[] { "After Hours", "After Hours" }, new[] { App.Get<ComboBox>(form, "cboCciMode").Text, App.Name(form, "CCIMode", "CCIMode") });
+            form.Close();
+        }
+
+        /// <summary>Shows the trim columns as a click on Advanced does.</summary>
+        private static void Advanced(MainForm form)
+        {
+            LinkLabel link = App.Get<LinkLabel>(form, "lnkAdvanced");
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
+        [Fact]
+        public void NonDimZoneShowsTheLowEndTrimItListsBeforeAndAfterReopen()
+        {
+            MainForm form = App.Start();
+            Advanced(form);
+            DataGridView zones = App.Get<DataGridView>(form, "dataZoneInfo");
+            zones.CurrentCell = zones.Rows[2].Cells["ZoneLoadType"];
+            zones.BeginEdit(true);
+            ((ComboBox)zones.EditingControl).SelectedItem = "Non-Dim";
+            zones.EndEdit();
+            DataGridViewComboBoxCell low = (DataGridViewComboBoxCell)zones.Rows[2].Cells["ZoneLowEnd"];
+            Assert.Equal(new object[] { "0%", "0%" }, new[] { low.Items[0], low.Value });
+
+            form = App.SaveAndReopen(form);
+            Advanced(form);
+            Assert.Equal("0%", App.Get<DataGridView>(form, "dataZoneInfo").Rows[2].Cells["ZoneLowEnd"].Value);
+            Assert.Equal(new byte[] { 0 }, App.Part(form, "Switchleg", "LowEndTrims", 2));
             form.Close();
         }
 
