@@ -359,9 +359,10 @@ namespace SUP
         private void dataLabels_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex];
-            if (cell.Value is string && !((string)cell.Value).All(charIsValidForLabels))
+            string text = cell.Value as string;
+            if (text != null && !text.All(charIsValidForLabels))
             {
-                cell.Value = new string(((string)cell.Value).Where(charIsValidForLabels).ToArray());
+                cell.Value = new string(text.Where(charIsValidForLabels).ToArray());
             }
         }
 
