@@ -143,6 +143,8 @@ namespace SUP
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Mono's grid commits a level picked from a drop-down only when its cell is left.
+            dataOccLevels.EndEdit();
             validateAllLabels();
             showSaveDialog();
         }
@@ -219,6 +221,7 @@ namespace SUP
 
         private void transferToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            dataOccLevels.EndEdit();
             validateAllLabels();
             Transfer t = new Transfer(db, dev, cfg, new ReadFromDeviceCallback(ReadFromDevice),
                 new WriteToDeviceCallback(WriteToDevice));

@@ -262,7 +262,7 @@ namespace SUP.Tests
         }
 
         [Fact]
-        public void TheLastTickInEachCheckBoxGridIsSaved()
+        public void TheLastTickOrPickInEachGridIsSaved()
         {
             MainForm form = App.Start();
             TabControl tabs = App.Get<TabControl>(form, "tabSections");
@@ -275,8 +275,12 @@ namespace SUP.Tests
             App.ClickCell(occupancy, occupancy.Columns["OccAffected"].Index, 2);
             App.ClickCell(daylight, daylight.Columns["Enabled"].Index, 3);
             App.ClickCell(daylight, daylight.Columns["Enabled"].Index, 7);
+            // A level picked from a drop-down, with its cell still being edited.
+            occupancy.CurrentCell = occupancy.Rows[1].Cells["OccLevel"];
+            occupancy.BeginEdit(true);
+            ((ComboBox)occupancy.EditingControl).SelectedItem = "95%";
             MainForm saved = SaveThroughTheMenuAndOpen(form);
-            Assert.Equal(new byte[] { 0x88, 4 }, new[] { App.Part(saved, "DaylightEnabled", "DaylightEnabled")[0], App.Part(saved, "OccupancyAffected", "OccupiedAffected")[0] });
+            Assert.Equal(new byte[] { 0x88, 4, 0xF2 }, new[] { App.Part(saved, "DaylightEnabled", "DaylightEnabled")[0], App.Part(saved, "OccupancyAffected", "OccupiedAffected")[0], App.Part(saved, "OccupancyLevels", "OccupiedLevel", 1)[0] });
             saved.Close();
 
             // A zone's tick belongs to the scene shown when it was made, not to the next one chosen.
