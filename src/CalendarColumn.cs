@@ -53,13 +53,9 @@ namespace HolidayS
             object value = GetValue(rowIndex);
             DateTime date = (value is DateTime) ? (DateTime)value : DateTime.Today;
 
-            // The year is not stored, so the picker keeps the date's year and only the month and
-            // day change; the range is opened first so no old range rejects the new value.
-            ctl.MinDate = DateTimePicker.MinimumDateTime;
-            ctl.MaxDate = DateTimePicker.MaximumDateTime;
+            // The year is not stored, so the picker keeps its full range: Mono's picker steps past
+            // December into the next year, and a narrower range would end the program there.
             ctl.Value = date;
-            ctl.MinDate = new DateTime(date.Year, 1, 1);
-            ctl.MaxDate = new DateTime(date.Year, 12, 31);
 
         } // == method ==
 
@@ -148,16 +144,18 @@ namespace HolidayS
 
         /// <summary>
         /// The short date text, which the cell parses back to a DateTime at midnight, so a holiday
-        /// compares equal to another on the same day. Mono sets it to the cell's text, which has no
-        /// year and so parses to this year; outside the picker's year it is ignored.
+        /// compares equal to another on the same day. The month and day picked are given in the
+        /// current year, where every holiday is parsed, whichever year the picker stepped into;
+        /// February 29 outside a leap year gives March 1. Mono sets it to the cell's text, which
+        /// has no year and so parses to this year.
         /// </summary>
         public object EditingControlFormattedValue
         {
-            get { return this.Value.ToShortDateString(); }
+            get { return new DateTime(DateTime.Today.Year, this.Value.Month, 1).AddDays(this.Value.Day - 1).ToShortDateString(); }
             set
             {
                 DateTime date;
-                if (value is string && DateTime.TryParse((string)value, out date) && date >= MinDate && date <= MaxDate)
+                if (value is string && DateTime.TryParse((string)value, out date))
                 {
                     this.Value = date;
                 }

@@ -684,6 +684,7 @@
             this.dataSceneInfo.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataSceneInfo_CellValidating);
             this.dataSceneInfo.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataSceneInfo_CellValueChanged);
             this.dataSceneInfo.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataSceneInfo_CurrentCellDirtyStateChanged);
+            this.dataSceneInfo.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dataSceneInfo_MouseDown);
             // 
             // lblZoneLevels
             // 

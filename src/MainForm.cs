@@ -381,6 +381,18 @@ namespace SUP
             }
         }
 
+        // Mono's grid selects the row of a clicked row header but, unlike .NET's, does not make it
+        // current, so CellEnter would not show that scene's levels; nor does it raise
+        // RowHeaderMouseClick.
+        private void dataSceneInfo_MouseDown(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = dataSceneInfo.HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader)
+            {
+                dataSceneInfo.CurrentCell = dataSceneInfo[dataSceneInfo.CurrentCell.ColumnIndex, hit.RowIndex];
+            }
+        }
+
         public void showSaveDialog()
         {
             SaveFileDialog d = new SaveFileDialog();

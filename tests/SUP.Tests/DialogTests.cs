@@ -137,6 +137,22 @@ namespace SUP.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Opens the picker on the holidays grid's new row at a December date, clicks its month,
+        /// steps it up with the Up key as a user does, and ends the edit.</summary>
+        private static void StepUpFromDecember(MainForm form, int day)
+        {
+            DataGridView g = App.Get<DataGridView>(form, "dataHolidays");
+            g.CurrentCell = g.Rows[g.NewRowIndex].Cells["Date"];
+            g.BeginEdit(true);
+            DateTimePicker picker = (DateTimePicker)g.EditingControl;
+            picker.Value = new DateTime(DateTime.Today.Year, 12, day);
+            Application.DoEvents();
+            App.Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, picker.Height / 2, 0));
+            App.Call(picker, "OnKeyDown", new KeyEventArgs(Keys.Up));
+            g.EndEdit();
+            Application.DoEvents();
+        }
+
         /// <summary>The enabled holidays in the database and the dates in the grid.</summary>
         private static string Holidays(MainForm form)
         {
@@ -169,6 +185,22 @@ namespace SUP.Tests
             }
             form = App.SaveAndReopen(form);
             Assert.Equal("December 25 / December 25", Holidays(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void HolidayPickerStepsPastDecemberIntoTheHolidaysYear()
+        {
+            MainForm form = StartOnTimeclock();
+            using (Modals modals = new Modals())
+            {
+                PickHoliday(form, 2, 1);
+                PickHoliday(form, 1, 14);
+                StepUpFromDecember(form, 14);
+                Assert.Equal(new[] { "This date is already saved" }, modals.Messages);
+                StepUpFromDecember(form, 20);
+                Assert.Equal("January 14,January 20,February 01 / January 14,January 20,February 01", Holidays(form));
+            }
             form.Close();
         }
 

@@ -293,5 +293,25 @@ namespace SUP.Tests
             Assert.True(App.Get<DataGridView>(form, "dataZoneLevels").Rows[4].Cells["ZoneLevel"].ReadOnly);
             form.Close();
         }
+
+        [Fact]
+        public void ASceneChosenByItsRowHeaderShowsAndTakesItsLevels()
+        {
+            MainForm form = App.Start();
+            App.Get<TabControl>(form, "tabSections").SelectedTab = App.Get<TabPage>(form, "tabScenes");
+            Application.DoEvents();
+            DataGridView scenes = App.Get<DataGridView>(form, "dataSceneInfo");
+            DataGridView levels = App.Get<DataGridView>(form, "dataZoneLevels");
+            App.ClickCell(scenes, scenes.Columns["SceneLabel"].Index, 3);
+            App.ClickCell(levels, levels.Columns["Unaffected"].Index, 1);
+            App.ClickCell(scenes, -1, 5);
+            Assert.Equal(5, scenes.CurrentCell.RowIndex);
+            Assert.False((bool)levels.Rows[1].Cells["Unaffected"].Value);
+            App.ClickCell(levels, levels.Columns["Unaffected"].Index, 4);
+
+            form = App.SaveAndReopen(form);
+            Assert.Equal(new byte[] { 0x02, 0x10 }, new[] { App.Part(form, "SceneInfo", "UnaffectedBitmap", 3)[0], App.Part(form, "SceneInfo", "UnaffectedBitmap", 5)[0] });
+            form.Close();
+        }
     }
 }
