@@ -124,8 +124,8 @@ namespace HolidayS
     }
 
     /// <summary>
-    /// The date picker that edits a CalendarCell. Every change marks the cell dirty, so the grid
-    /// takes the picked date when the edit is committed.
+    /// The date picker that edits a CalendarCell. Every change marks the cell dirty, and the
+    /// grid's CurrentCellDirtyStateChanged handler commits the picked date at once.
     /// </summary>
     public class CalendarEditingControl : DateTimePicker, IDataGridViewEditingControl
     {
@@ -249,6 +249,13 @@ namespace HolidayS
             {
                 valueChanged = true;
                 dataGridView.NotifyCurrentCellDirty(true);
+
+                // Mono's grid neither marks the cell dirty nor raises CurrentCellDirtyStateChanged,
+                // whose handler commits the change; the picker commits it as that handler does.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                }
             }
             base.OnValueChanged(eventargs);
 

@@ -32,6 +32,7 @@ namespace SUP
         /// <exception cref="Exception"></exception>
 		public bool LoadXML(string filename)
 		{
+            XmlReader reader = null;
             try
             {
                 XmlReaderSettings settings = new XmlReaderSettings();
@@ -39,7 +40,7 @@ namespace SUP
                 // "Config"; any schema or parse error makes this return false.
                 settings.Schemas.Add( "Config", Application.StartupPath + "\\Config.xsd" );
                 settings.ValidationType = ValidationType.Schema;
-                XmlReader reader = XmlReader.Create( filename, settings );
+                reader = XmlReader.Create( filename, settings );
                 configSettings = new XmlDocument();
                 configSettings.Load( reader );
 
@@ -52,6 +53,13 @@ namespace SUP
             {
                 Log.WriteToLog("Config", "Error: Issues loading XML doc: " + e.Message);
                 return false;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
 			return true;
 		}

@@ -90,10 +90,9 @@ namespace SUP
          // try to convert strings to floats
          try
          {
-            // Parsing uses the current culture, so the decimal separator must match it or the
-            // application exits through the catch.
-            oldCfgNumber = float.Parse(oldConfig);
-            newCfgNumber = float.Parse(newConfig);
+            // The versions are written with a dot, so they are parsed in the invariant culture.
+            oldCfgNumber = float.Parse(oldConfig, System.Globalization.CultureInfo.InvariantCulture);
+            newCfgNumber = float.Parse(newConfig, System.Globalization.CultureInfo.InvariantCulture);
          }
 
          // If error, display error dialog box, write log file, and 
@@ -478,13 +477,13 @@ namespace SUP
             }
          }
 
-         String xPath = "/countries/country[@CountryName='"+strings[0]+"']";
+         String xPath = "/countries/country[@CountryName="+MainForm.XPathLiteral(strings[0])+"]";
          XmlNode xmlNode = root.SelectSingleNode(xPath);
 
          //does the country/city exist in the database
          if (xmlNode != null)
          {
-            xPath = "/countries/country[@CountryName='"+strings[0]+"']/state[@StateName='"+strings[1]+"']";
+            xPath = "/countries/country[@CountryName="+MainForm.XPathLiteral(strings[0])+"]/state[@StateName="+MainForm.XPathLiteral(strings[1])+"]";
 
             XmlNode xmlNode2 = root.SelectSingleNode(xPath);
 
@@ -774,11 +773,10 @@ namespace SUP
       /// <returns>True on success, false on failure.</returns>
       public bool SaveFile(String filename, Config cfg)
       {
+         StreamWriter sw = null;
          try
          {
-            // The writer is closed only on success; if writing throws, the file handle stays open
-            // until the writer is collected.
-            StreamWriter sw = new StreamWriter(filename, false);
+            sw = new StreamWriter(filename, false);
 
             // Keys to the Entries
             Dictionary<String, Entry>.KeyCollection keys = entries.Keys;
@@ -829,6 +827,13 @@ namespace SUP
             Log.WriteToLog(this.GetType().ToString(), "Error: Could not " +
                "update part: " + e.Message);
             return false;
+         }
+         finally
+         {
+            if (sw != null)
+            {
+               sw.Close();
+            }
          }
       }
 

@@ -22,10 +22,16 @@ namespace SUP
 				fd.Delete();
 
 			StreamWriter sw = new StreamWriter(LogFile,true);
-			sw.WriteLine("Log File Created: " + DateTime.Now.ToShortDateString() + " : " + DateTime.Now.ToLongTimeString());
-			sw.WriteLine();
-            sw.Flush();
-            sw.Close();
+			try
+			{
+				sw.WriteLine("Log File Created: " + DateTime.Now.ToShortDateString() + " : " + DateTime.Now.ToLongTimeString());
+				sw.WriteLine();
+				sw.Flush();
+			}
+			finally
+			{
+				sw.Close();
+			}
 		}
 
         /// <summary>
@@ -36,17 +42,22 @@ namespace SUP
 		public static void WriteToLog(string module, string message)
 		{
 			StreamWriter sw = new StreamWriter(LogFile, true);
-
-			// A module header is written only when the module changes from the last call.
-			if(module != lastModule)
+			try
 			{
-				sw.WriteLine(module + ":");
-				lastModule = module;
+				// A module header is written only when the module changes from the last call.
+				if(module != lastModule)
+				{
+					sw.WriteLine(module + ":");
+					lastModule = module;
+				}
+				sw.Write("\t"+ DateTime.Now.ToLongTimeString() + ": ");
+				sw.WriteLine(message);
+				sw.Flush();
 			}
-			sw.Write("\t"+ DateTime.Now.ToLongTimeString() + ": ");
-			sw.WriteLine(message);
-            sw.Flush();
-			sw.Close();
+			finally
+			{
+				sw.Close();
+			}
 		}
 	}
 }

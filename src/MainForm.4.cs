@@ -529,6 +529,7 @@ namespace SUP
             pwDlg.Left = this.Left + 100;
             pwDlg.Top = this.Top + 100;
             pwDlg.ShowDialog();
+            pwDlg.Dispose();
         }
 
         private void SavePasswordCallback(bool enabled, string password)
@@ -894,7 +895,7 @@ namespace SUP
                     // The stored latitude is in tenths of a degree and carries its sign. For
                     // example, -123 shows as "12.3" with "S" selected, and 455 shows as "45.5"
                     // with "N" selected. A value that cannot be parsed shows as "0.0".
-                    txtLatitude.Text = Math.Abs(tempLat / (decimal)10).ToString("0.0");
+                    txtLatitude.Text = Math.Abs(tempLat / (decimal)10).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
                     // Any value below 0.1, including zero, selects "S". So a stored 0 displays as
                     // 0.0 S.
                     if (tempLat < (decimal)0.1)
@@ -934,7 +935,7 @@ namespace SUP
 
                     // Longitude uses the same tenths encoding as latitude. For example, -805 shows
                     // as "80.5 W" and 1396 shows as "139.6 E".
-                    txtLongitude.Text = Math.Abs(tempLon / (decimal)10).ToString("0.0");
+                    txtLongitude.Text = Math.Abs(tempLon / (decimal)10).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
                     // Any value below 0.1, including zero, selects "W".
                     if (tempLon < (decimal)0.1)
                     {

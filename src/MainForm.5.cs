@@ -17,7 +17,7 @@ namespace SUP
         /// Builds an XPath string literal for the given value, handling embedded quotes.
         /// </summary>
         /// <param name="value"></param>
-        private static string XPathLiteral(string value)
+        internal static string XPathLiteral(string value)
         {
             // A null value matches no attribute, so an empty literal keeps the query valid and it
             // simply finds nothing.
@@ -178,8 +178,7 @@ namespace SUP
             }
             string filter_state = this.cboState.Text;
 
-            // This reader is not closed here, unlike the one in the other loaders.
-            System.Xml.XmlReader reader;
+            System.Xml.XmlReader reader = null;
             XmlDocument doc;
             try
             {
@@ -205,6 +204,13 @@ namespace SUP
                 this.cboState.Items.Clear();
                 this.cboCity.Items.Clear();  
                 return; 
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
 
             string states = "/countries/country[@CountryName=" + XPathLiteral(country) + "]/state[@StateName=" + XPathLiteral(filter_state) + "]";
@@ -349,10 +355,10 @@ namespace SUP
             }
             decimal lat, lon;
             // A missing or unparsable coordinate becomes 0, but a missing attribute makes Value
-            // throw.
-            if (!Decimal.TryParse(cityNode.Attributes["Lat"].Value, out lat))
+            // throw. The file writes them with a dot, whatever the system's culture.
+            if (!Decimal.TryParse(cityNode.Attributes["Lat"].Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out lat))
                 lat = 0;
-            if (!Decimal.TryParse(cityNode.Attributes["Long"].Value, out lon))
+            if (!Decimal.TryParse(cityNode.Attributes["Long"].Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out lon))
                 lon = 0;
 
             string timezone = cityNode.Attributes["TimeZone"].Value;
@@ -406,7 +412,7 @@ namespace SUP
             {
                 degrees = 0;
             }
-            else if (!decimal.TryParse(this.txtLatitude.Text, out degrees))
+            else if (!decimal.TryParse(this.txtLatitude.Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out degrees))
             {
                 degrees = 0;
                 this.txtLatitude.Text = "0.0";
@@ -448,7 +454,7 @@ namespace SUP
 
             // Both the text and the hemisphere are read again, so that changing only the direction
             // rewrites the signed value.
-            if (!decimal.TryParse(this.txtLatitude.Text, out degrees))
+            if (!decimal.TryParse(this.txtLatitude.Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out degrees))
             {
                 degrees = 0;
             }
@@ -495,7 +501,7 @@ namespace SUP
             {
                 degrees = 0;
             }
-            else if (!decimal.TryParse(this.txtLongitude.Text, out degrees))
+            else if (!decimal.TryParse(this.txtLongitude.Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out degrees))
             {
                 degrees = 0;
                 this.txtLongitude.Text = "0.0";
@@ -533,7 +539,7 @@ namespace SUP
             byte[] value;
             decimal degrees;
 
-            if (!decimal.TryParse(this.txtLongitude.Text, out degrees))
+            if (!decimal.TryParse(this.txtLongitude.Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out degrees))
             {
                 degrees = 0;
             }

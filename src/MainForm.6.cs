@@ -12,6 +12,9 @@ namespace SUP
 {
 	public partial class MainForm : Form
 	{
+		// The font of the events grid's cells, shared by every cell of every rebuild.
+		private static readonly Font eventFont = new Font("Microsoft Sans Serif", 7);
+
 		/// <summary>
 		/// Rebuilds the grid as 25 rows (event slots) by 8 columns (days), so a cell's column is
 		/// the day index and its row the slot index into events.
@@ -37,7 +40,7 @@ namespace SUP
 							local = true;
 						}
 						td.Style.BackColor = Color.White;
-						td.Style.Font = new Font("Microsoft Sans Serif", 7);
+						td.Style.Font = eventFont;
 						td.Value = currEvent.ToString(rdo12Hr.Checked, local);
 						if (currEvent.Action != -1)
 						{
@@ -63,7 +66,7 @@ namespace SUP
 					else
 					{
 						td.Style.BackColor = this.BackColor;
-						td.Style.Font = new Font("Microsoft Sans Serif", 7);
+						td.Style.Font = eventFont;
 						td.Value = "";
 						td.ToolTipText = "";
 						td.Selected = false;
@@ -524,9 +527,9 @@ namespace SUP
 		private void dataHolidays_CurrentCellDirtyStateChanged(object sender, EventArgs e)
 		{
 			DataGridView dataView = sender as DataGridView;
-			// Commits as soon as the cell is no longer dirty so CellValueChanged fires and the
-			// change is saved without leaving the cell.
-			if( !dataView.IsCurrentCellDirty)
+			// Commits as soon as the cell becomes dirty so CellValueChanged fires and the change
+			// is saved without leaving the cell.
+			if( dataView.IsCurrentCellDirty)
 			{
 				dataView.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			}

@@ -191,21 +191,21 @@ namespace SUP
 
                         //Disable for DMX / Non-Dim / Remote outputs
                         Part part;
-                        // This assumes the load type cell has a value. A zone whose load type was
-                        // not read from db leaves it null, and this call then throws.
-                        if (loadTypeCell.Value.ToString().Contains("Non-Dim"))
+                        // A zone whose load type was not read from db leaves the cell empty, and
+                        // it is then trimmed as a dimmable load.
+                        if (Convert.ToString(loadTypeCell.Value).Contains("Non-Dim"))
                         {
                             lowEndCell.Items.Add("0%");
                             lowEndCell.Value = "0%";
                             isSwitchLeg = true;
                         }
-                        else if (loadTypeCell.Value.ToString().Contains("DMX"))
+                        else if (Convert.ToString(loadTypeCell.Value).Contains("DMX"))
                         {
                             lowEndCell.Items.Add("1%");
                             lowEndCell.Value = "1%";
                             isSwitchLeg = true;
                         }
-                        else if (loadTypeCell.Value.ToString().Contains("Remote"))
+                        else if (Convert.ToString(loadTypeCell.Value).Contains("Remote"))
                         {
                             lowEndCell.Items.Add("1%");
                             lowEndCell.Value = "1%";
@@ -236,7 +236,7 @@ namespace SUP
                                 else
                                 {
                                     //Set to value in LoadInfo.xml
-                                    string trimValue = GetDefaultTrim(loadTypeCell.Value.ToString(), true);
+                                    string trimValue = GetDefaultTrim(Convert.ToString(loadTypeCell.Value), true);
 
                                     // If LoadInfo.xml has no trim for this load type, or its trim
                                     // is not in the list, the lowest choice is used.
@@ -279,19 +279,19 @@ namespace SUP
 
                         //Disable for DMX / Non-Dim / Remote outputs
                         Part part;
-                        if (loadTypeCell.Value.ToString().Contains("Non-Dim"))
+                        if (Convert.ToString(loadTypeCell.Value).Contains("Non-Dim"))
                         {
                             highEndCell.Items.Add("99%");
                             highEndCell.Value = "99%";
                             isSwitchLeg = true;
                         }
-                        else if (loadTypeCell.Value.ToString().Contains("DMX"))
+                        else if (Convert.ToString(loadTypeCell.Value).Contains("DMX"))
                         {
                             highEndCell.Items.Add("99%");      
                             highEndCell.Value = "99%";          
                             isSwitchLeg = true;
                         }
-                        else if (loadTypeCell.Value.ToString().Contains("Remote"))
+                        else if (Convert.ToString(loadTypeCell.Value).Contains("Remote"))
                         {
                             highEndCell.Items.Add("99%");
                             highEndCell.Value = "99%";
@@ -320,7 +320,7 @@ namespace SUP
                                 else
                                 {
                                     //Set to value in LoadInfo.xml
-                                    string trimValue = GetDefaultTrim(loadTypeCell.Value.ToString(), false);
+                                    string trimValue = GetDefaultTrim(Convert.ToString(loadTypeCell.Value), false);
 
                                     if ((trimValue == null) || (!highEndCell.Items.Contains(trimValue)))
                                     {

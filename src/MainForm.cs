@@ -357,8 +357,9 @@ namespace SUP
             return false;
         }
 
-        // Mono's grid commits the typed label after CellValidating has written the cleaned one,
-        // so the characters it reported are removed again once the edit ends.
+        // The grid commits the typed label after CellValidating has written the cleaned one (Mono's
+        // has read it even before CellValidating runs), so the characters it reported are removed
+        // again once the edit ends.
         private void dataLabels_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex];
@@ -434,6 +435,7 @@ namespace SUP
                 {
                     Console.WriteLine(ex.Message);
                 }
+                helpView.Dispose();
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -61,6 +62,21 @@ namespace SUP.Tests
             Assert.True(cfg.LoadXML(Data("Config.cfg")));
             Assert.True(cfg.SetConfiguration(version, "SUP-6Z"));
             return cfg;
+        }
+
+        /// <summary>Runs a step under a culture that writes decimals with a comma.</summary>
+        public static void InCommaCulture(Action step)
+        {
+            CultureInfo before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                step();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = before;
+            }
         }
 
         /// <summary>The main window as Program.cs makes it, on the file given or defaults.dat.</summary>

@@ -210,7 +210,8 @@ namespace SUP.Tests
             {
                 foreach (string[] v in new[] { new[] { "v5.40", "ENGLAND", "MANCHESTER" }, new[] { "v6.02", "UK", "Manchester" } })
                 {
-                    App.Get<ComboBox>(form, "cboFirmware").SelectedItem = v[0];
+                    // The versions compare the same where the system writes decimals with a comma.
+                    App.InCommaCulture(() => App.Get<ComboBox>(form, "cboFirmware").SelectedItem = v[0]);
                     Assert.Equal(v[0], App.Get<Config>(form, "cfg").GetVersion());
                     Assert.Equal(v[0], App.Name(form, "Firmware", "Firmware"));
                     Assert.Equal(new[] { v[1], "USER DEFINED", v[2], "535", "-22" },

@@ -181,10 +181,20 @@ namespace SUP.Tests
                 App.ClickCell(g, 0, 0, MouseButtons.Right);
                 App.Click(form, "mnuDeleteHoliday");
                 Assert.Equal("December 25 / December 25", Holidays(form));
+
+                // A month stepped down in the picker is stored while the edit is still open.
+                g.CurrentCell = g.Rows[0].Cells["Date"];
+                g.BeginEdit(true);
+                DateTimePicker picker = (DateTimePicker)g.EditingControl;
+                Application.DoEvents();
+                App.Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, picker.Height / 2, 0));
+                App.Call(picker, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal("November 25 / November 25", Holidays(form));
+                g.EndEdit();
                 Assert.Empty(modals.Messages);
             }
             form = App.SaveAndReopen(form);
-            Assert.Equal("December 25 / December 25", Holidays(form));
+            Assert.Equal("November 25 / November 25", Holidays(form));
             form.Close();
         }
 

@@ -59,6 +59,10 @@ namespace SUP.Tests
             Assert.Equal(new[] { "Texas", "Houston", "298", "GMT-06:00" },
                 new[] { Loc(form, "State"), Loc(form, "City"), Loc(form, "Latitude"), Loc(form, "TimeZone") });
 
+            // The city file's coordinates are read the same where the system writes decimals with a comma.
+            App.InCommaCulture(() => Combo(form, "cboCity").SelectedItem = "Dallas");
+            Assert.Equal(new[] { "328", "-968" }, new[] { Loc(form, "Latitude"), Loc(form, "Longitude") });
+
             // A country without states: its cities follow at once and the state list hides.
             Combo(form, "cboCountry").SelectedItem = "UK";
             Assert.Equal("London", Combo(form, "cboCity").Text);
@@ -91,6 +95,8 @@ namespace SUP.Tests
                 Combo(form, "cboEW").SelectedItem = "E";
                 Combo(form, "cboTimeZone").SelectedItem = "GMT+10:00";
                 Assert.Equal(new[] { "-339", "1512", "GMT+10:00" }, new[] { Loc(form, "Latitude"), Loc(form, "Longitude"), Loc(form, "TimeZone") });
+                App.InCommaCulture(() => Box(form, "txtLatitude").Text = "33.8");
+                Assert.Equal("-338", Loc(form, "Latitude"));
                 Assert.Empty(modals.Messages);
 
                 Box(form, "txtLatitude").Text = "95";
