@@ -7,7 +7,7 @@
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        // Dispose is in MainForm.cs; the cboDSTMode field is declared in MainForm.5.cs and is
+        // Dispose is in MainForm.cs; the cboDSTMode field is declared in MainForm.Timeclock.cs and is
         // created and laid out here.
 
         #region Windows Form Designer generated code
