@@ -90,32 +90,32 @@ namespace SUP
 
 			items = new Dictionary<string, Item>();
 
-			foreach(XmlNode i in config.ChildNodes)
+			foreach(XmlNode itemNode in config.ChildNodes)
 			{
-				if ( i.NodeType == XmlNodeType.Comment ) continue; 
+				if ( itemNode.NodeType == XmlNodeType.Comment ) continue; 
 
-                string itemName = i.Attributes["name"].Value;
+                string itemName = itemNode.Attributes["name"].Value;
 				int itemAddress = 0;
 				bool addressValidity = true;
 
                 // DatabaseRev never gets a usable address, even if BaseAddress is numeric; it is
                 // only looked up by value name.
-                if ( i.Attributes["BaseAddress"].Value.CompareTo( "NA" ) != 0 && itemName != "DatabaseRev" )
+                if ( itemNode.Attributes["BaseAddress"].Value.CompareTo( "NA" ) != 0 && itemName != "DatabaseRev" )
 				{
-					itemAddress = int.Parse(i.Attributes["BaseAddress"].Value);
+					itemAddress = int.Parse(itemNode.Attributes["BaseAddress"].Value);
 				}
 				else
 				{
 					itemAddress = 0;
 					addressValidity = false;
 				}
-				int itemSize = int.Parse(i.Attributes["ByteSize"].Value);
-				int itemOccurances = int.Parse(i.Attributes["Occurances"].Value);
+				int itemSize = int.Parse(itemNode.Attributes["ByteSize"].Value);
+				int itemOccurances = int.Parse(itemNode.Attributes["Occurances"].Value);
                 int itemSeparation;
                 // "NA" also skips the Separation attribute, which may then be absent.
-                if ( i.Attributes["BaseAddress"].Value.CompareTo( "NA" ) != 0 )
+                if ( itemNode.Attributes["BaseAddress"].Value.CompareTo( "NA" ) != 0 )
                 {
-                    itemSeparation = int.Parse( i.Attributes["Separation"].Value );
+                    itemSeparation = int.Parse( itemNode.Attributes["Separation"].Value );
                 }
                 else
                 {
@@ -125,29 +125,28 @@ namespace SUP
 
                 Item newItem = new Item(itemAddress, itemSize, itemOccurances, itemSeparation, addressValidity);
 
-				foreach(XmlNode p in i.ChildNodes)
+				foreach(XmlNode partNode in itemNode.ChildNodes)
 				{
-					if ( p.NodeType == XmlNodeType.Comment ) continue; 
+					if ( partNode.NodeType == XmlNodeType.Comment ) continue; 
 
-                    string partName = p.Attributes["name"].Value;
-					string partType;
-					int partOffset = int.Parse(p.Attributes["offset"].Value);
-					int partSize = int.Parse(p.Attributes["size"].Value);
-					partType = p.Attributes["type"].Value;
+                    string partName = partNode.Attributes["name"].Value;
+					int partOffset = int.Parse(partNode.Attributes["offset"].Value);
+					int partSize = int.Parse(partNode.Attributes["size"].Value);
+					string partType = partNode.Attributes["type"].Value;
 
 					Part newPart = new Part(partOffset, partSize, partType);
 
-					if(((XmlElement)p).HasAttribute("default"))
+					if(((XmlElement)partNode).HasAttribute("default"))
 					{
-                        string partDefault = p.Attributes["default"].Value;
+                        string partDefault = partNode.Attributes["default"].Value;
 						newPart.AddDefaultValue(partDefault);
 					}
 
-					foreach(XmlNode v in p.ChildNodes)
+					foreach(XmlNode valueNode in partNode.ChildNodes)
 					{
-						if ( v.NodeType == XmlNodeType.Comment ) continue; 
+						if ( valueNode.NodeType == XmlNodeType.Comment ) continue; 
 
-                        XmlElement valueElement = (XmlElement)v;
+                        XmlElement valueElement = (XmlElement)valueNode;
 
 						// A Range ends the scan of this part's children, so any Value elements
 						// after it are ignored.
@@ -477,7 +476,7 @@ namespace SUP
         /// <returns></returns>
 		public string GetNameFromValue(string itemName, string partName, byte[] data)
 		{
-            string value = "";
+            string name = "";
 
 			if(!CheckItemPartValidity(itemName, partName))
 			{
@@ -489,12 +488,12 @@ namespace SUP
 
 			if(p.Type == "asc")
 			{
-                value = Encoding.GetEncoding(1252).GetString(data);
-				int i = value.IndexOf('\0');
+                name = Encoding.GetEncoding(1252).GetString(data);
+				int i = name.IndexOf('\0');
 
 				if(i != -1)
 				{
-					value = value.Substring(0, i);
+					name = name.Substring(0, i);
 				}
 
 			}
@@ -533,7 +532,7 @@ namespace SUP
 				{
 					if(p.Values.ContainsKey(temp))
 					{
-						value = p.Values[temp].Name;
+						name = p.Values[temp].Name;
 					}
                     else
                     {
@@ -548,16 +547,16 @@ namespace SUP
                             }
                         }
 
-                        value = p.Values[lowestValue].Name;
+                        name = p.Values[lowestValue].Name;
                     }
 				}
 				else
 				{
-					value = temp.ToString();
+					name = temp.ToString();
 				} //if value count greater than zero
 			} //if integer
 
-            return value;
+            return name;
 		}
 
         /// <summary>
@@ -566,9 +565,9 @@ namespace SUP
         /// 
         /// <param name="itemName"></param>
         /// <param name="partName"></param>
-        /// <param name="value"></param>
+        /// <param name="name"></param>
         /// <returns></returns>
-		public byte[] GetValueFromName(string itemName, string partName, string value)
+		public byte[] GetValueFromName(string itemName, string partName, string name)
 		{
 			Part p = items[itemName].Parts[partName];
             // Size is in bits; round up to whole bytes, e.g. 12 bits gives 2 bytes.
@@ -577,7 +576,7 @@ namespace SUP
 			if(p.Type == "asc")
 			{
                 Encoding enc = Encoding.GetEncoding(1252);
-                newValue = enc.GetBytes(value);
+                newValue = enc.GetBytes(name);
 				// Strings are truncated or zero-padded to the field length.
 				Array.Resize<byte>(ref newValue, ((p.Size)+7)/8);
 			}
@@ -590,7 +589,7 @@ namespace SUP
 				{
 					foreach(KeyValuePair<int, Value> v in p.Values)
 					{
-						if(v.Value.Name == value)
+						if(v.Value.Name == name)
 						{
 							temp = v.Key;
 							break;
@@ -599,9 +598,9 @@ namespace SUP
 				}
 				else
 				{
-                    if ( !int.TryParse( value, out temp ) )
+                    if ( !int.TryParse( name, out temp ) )
                     {
-                        Log.WriteToLog("Config", "Error: Value string formatted incorrectly: " + itemName + ", " + partName + ": " + value);
+                        Log.WriteToLog("Config", "Error: Value string formatted incorrectly: " + itemName + ", " + partName + ": " + name);
                         temp = 0;
                     }
 				}

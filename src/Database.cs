@@ -82,8 +82,8 @@ namespace SUP
          // Takes the four characters after the first one of the version string and reads them as a
          // number that decides which time clock location layout applies. A version shorter than
          // five characters throws here, outside the try below.
-         string oldConfig = oldCfg.GetVersion().Substring(1, 4);
-         string newConfig = newCfg.GetVersion().Substring(1, 4);
+         string oldVersion = oldCfg.GetVersion().Substring(1, 4);
+         string newVersion = newCfg.GetVersion().Substring(1, 4);
          float oldCfgNumber = 0;
          float newCfgNumber = 0;
 
@@ -91,8 +91,8 @@ namespace SUP
          try
          {
             // The versions are written with a dot, so they are parsed in the invariant culture.
-            oldCfgNumber = float.Parse(oldConfig, System.Globalization.CultureInfo.InvariantCulture);
-            newCfgNumber = float.Parse(newConfig, System.Globalization.CultureInfo.InvariantCulture);
+            oldCfgNumber = float.Parse(oldVersion, System.Globalization.CultureInfo.InvariantCulture);
+            newCfgNumber = float.Parse(newVersion, System.Globalization.CultureInfo.InvariantCulture);
          }
 
          // If error, display error dialog box, write log file, and 
@@ -478,19 +478,19 @@ namespace SUP
          }
 
          String xPath = "/countries/country[@CountryName="+MainForm.XPathLiteral(strings[0])+"]";
-         XmlNode xmlNode = root.SelectSingleNode(xPath);
+         XmlNode countryNode = root.SelectSingleNode(xPath);
 
          //does the country/city exist in the database
-         if (xmlNode != null)
+         if (countryNode != null)
          {
             xPath = "/countries/country[@CountryName="+MainForm.XPathLiteral(strings[0])+"]/state[@StateName="+MainForm.XPathLiteral(strings[1])+"]";
 
-            XmlNode xmlNode2 = root.SelectSingleNode(xPath);
+            XmlNode stateNode = root.SelectSingleNode(xPath);
 
             //does the state exist in the country
-            if (xmlNode2 != null)
+            if (stateNode != null)
             {
-               foreach (XmlNode node in xmlNode2.ChildNodes)
+               foreach (XmlNode node in stateNode.ChildNodes)
                {
                   // A prefix match in either direction is accepted for cities, so a shortened city
                   // name in one list still matches the full name in the other.
@@ -511,7 +511,7 @@ namespace SUP
             else
             {
                //we don't know its state, we need to find it
-               foreach (XmlNode node in xmlNode.ChildNodes)
+               foreach (XmlNode node in countryNode.ChildNodes)
                {
                   // Comment nodes have no attributes, so skipping them prevents a null reference
                   // when reading StateName.
@@ -521,11 +521,11 @@ namespace SUP
                   }
 
                   //loop through the available cities
-                  foreach (XmlNode node2 in node.ChildNodes)
+                  foreach (XmlNode cityNode in node.ChildNodes)
                   {
                      // When the state is unknown, the city must match exactly and the state is
                      // taken from the first state that contains it.
-                     if (node2.Attributes["CityName"].Value == strings[2])
+                     if (cityNode.Attributes["CityName"].Value == strings[2])
                      {
                         //found the state and city, return the results
                         strings[1] = node.Attributes["StateName"].Value;

@@ -31,7 +31,7 @@
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.privacyNoticeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
-            this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.deviceToolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.tmrConnection = new System.Windows.Forms.Timer(this.components);
             this.mnuEvents = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuAddEvent = new System.Windows.Forms.ToolStripMenuItem();
@@ -109,7 +109,7 @@
             this.lblLongitude = new System.Windows.Forms.Label();
             this.txtLongitude = new System.Windows.Forms.TextBox();
             this.cboEW = new System.Windows.Forms.ComboBox();
-            this.linkLabel1 = new System.Windows.Forms.LinkLabel();
+            this.lnkFindCoordinates = new System.Windows.Forms.LinkLabel();
             this.lblTimeZone = new System.Windows.Forms.Label();
             this.cboTimeZone = new System.Windows.Forms.ComboBox();
             this.grpDST = new System.Windows.Forms.GroupBox();
@@ -946,7 +946,7 @@
             this.grpLocation.Controls.Add(this.lblLongitude);
             this.grpLocation.Controls.Add(this.txtLongitude);
             this.grpLocation.Controls.Add(this.cboEW);
-            this.grpLocation.Controls.Add(this.linkLabel1);
+            this.grpLocation.Controls.Add(this.lnkFindCoordinates);
             this.grpLocation.Controls.Add(this.lblTimeZone);
             this.grpLocation.Controls.Add(this.cboTimeZone);
             this.grpLocation.Location = new System.Drawing.Point(292, 6);
@@ -1095,16 +1095,16 @@
             this.cboEW.TabIndex = 13;
             this.cboEW.SelectedIndexChanged += new System.EventHandler(this.cboEW_SelectedIndexChanged);
             // 
-            // linkLabel1
+            // lnkFindCoordinates
             // 
-            this.linkLabel1.AutoSize = true;
-            this.linkLabel1.Location = new System.Drawing.Point(226, 166);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new System.Drawing.Size(100, 13);
-            this.linkLabel1.TabIndex = 14;
-            this.linkLabel1.TabStop = true;
-            this.linkLabel1.Text = "Find my coordinates";
-            this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.lnkFindCoordinates.AutoSize = true;
+            this.lnkFindCoordinates.Location = new System.Drawing.Point(226, 166);
+            this.lnkFindCoordinates.Name = "lnkFindCoordinates";
+            this.lnkFindCoordinates.Size = new System.Drawing.Size(100, 13);
+            this.lnkFindCoordinates.TabIndex = 14;
+            this.lnkFindCoordinates.TabStop = true;
+            this.lnkFindCoordinates.Text = "Find my coordinates";
+            this.lnkFindCoordinates.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkFindCoordinates_LinkClicked);
             // 
             // lblTimeZone
             // 
@@ -1630,18 +1630,18 @@
             // statusStrip1
             // 
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripStatusLabel1});
+            this.deviceToolStripStatusLabel});
             this.statusStrip1.Location = new System.Drawing.Point(0, 658);
             this.statusStrip1.Name = "statusStrip1";
             this.statusStrip1.Size = new System.Drawing.Size(984, 22);
             this.statusStrip1.TabIndex = 2;
             this.statusStrip1.Text = "statusStrip1";
             // 
-            // toolStripStatusLabel1
+            // deviceToolStripStatusLabel
             // 
-            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
-            this.toolStripStatusLabel1.Size = new System.Drawing.Size(142, 17);
-            this.toolStripStatusLabel1.Text = "Device: <Not connected>";
+            this.deviceToolStripStatusLabel.Name = "deviceToolStripStatusLabel";
+            this.deviceToolStripStatusLabel.Size = new System.Drawing.Size(142, 17);
+            this.deviceToolStripStatusLabel.Text = "Device: <Not connected>";
             // 
             // tmrConnection
             // 
@@ -1773,7 +1773,7 @@
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem privacyNoticeToolStripMenuItem;
         private System.Windows.Forms.StatusStrip statusStrip1;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
+        private System.Windows.Forms.ToolStripStatusLabel deviceToolStripStatusLabel;
         private System.Windows.Forms.Timer tmrConnection;
         private System.Windows.Forms.ContextMenuStrip mnuEvents;
         private System.Windows.Forms.ToolStripMenuItem mnuAddEvent;
@@ -1851,7 +1851,7 @@
         private System.Windows.Forms.Label lblLongitude;
         private System.Windows.Forms.TextBox txtLongitude;
         private System.Windows.Forms.ComboBox cboEW;
-        private System.Windows.Forms.LinkLabel linkLabel1;
+        private System.Windows.Forms.LinkLabel lnkFindCoordinates;
         private System.Windows.Forms.Label lblTimeZone;
         private System.Windows.Forms.ComboBox cboTimeZone;
         private System.Windows.Forms.GroupBox grpDST;

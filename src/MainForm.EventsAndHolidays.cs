@@ -23,25 +23,25 @@ namespace SUP
 		{
 			dataEventsSunday.Rows.Clear();
 
-			for (int hour = 0; hour < 25; hour++)
+			for (int slot = 0; slot < 25; slot++)
 			{
 				DataGridViewRow row = new DataGridViewRow();
 				for (int day = 0; day < 8; day++)
 				{
-					Event currEvent = events[day][hour];
+					Event currEvent = events[day][slot];
 					DataGridViewTextBoxCell td = new DataGridViewTextBoxCell();
 					if (currEvent.Enabled)
 					{
-						bool local = false;
+						bool enableLocal = false;
 						// Whether the LocalOrRemote part exists decides how the event text is
 						// rendered, not the event's own Local flag.
 						if (cfg.CheckItemPartValidity("TimeClockEvents", "LocalOrRemote"))
 						{
-							local = true;
+							enableLocal = true;
 						}
 						td.Style.BackColor = Color.White;
 						td.Style.Font = eventFont;
-						td.Value = currEvent.ToString(rdo12Hr.Checked, local);
+						td.Value = currEvent.ToString(rdo12Hr.Checked, enableLocal);
 						if (currEvent.Action != -1)
 						{
 							byte[] action = { (byte)currEvent.Action };

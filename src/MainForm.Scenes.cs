@@ -197,9 +197,9 @@ namespace SUP
                         Dictionary<int, Value> list = cfg.GetPartValues("SceneInfo", "FadeTime", i);
                         fade.Items.Clear();
 
-                        foreach (int num in list.Keys)
+                        foreach (int key in list.Keys)
                         {
-                            fade.Items.Add(list[num].Name);
+                            fade.Items.Add(list[key].Name);
                         }
 
                         Part part = cfg.GetPart("SceneInfo", "FadeTime");
@@ -515,9 +515,9 @@ namespace SUP
                         Dictionary<int, Value> list = cfg.GetPartValues("SceneInfo", partName, i);
                         level.Items.Clear();
 
-                        foreach (int num in list.Keys)
+                        foreach (int key in list.Keys)
                         {
-                            level.Items.Add(list[num].Name);
+                            level.Items.Add(list[key].Name);
                         }
 
                         Part part = cfg.GetPart("SceneInfo", partName);
@@ -915,9 +915,9 @@ namespace SUP
                     Dictionary<int, Value> list = cfg.GetPartValues("DaylightMode", "DaylightMode", 0);
                     cboDaylightMode.Items.Clear();
 
-                    foreach (int num in list.Keys)
+                    foreach (int key in list.Keys)
                     {
-                        cboDaylightMode.Items.Add(list[num].Name);
+                        cboDaylightMode.Items.Add(list[key].Name);
                     }
 
                     // A mode list with only one option leaves nothing to choose, so the combo is
@@ -960,9 +960,9 @@ namespace SUP
                     Dictionary<int, Value> list = cfg.GetPartValues("OccupancyMode", "OccupancyMode", 0);
                     cboOccupancyMode.Items.Clear();
 
-                    foreach (int num in list.Keys)
+                    foreach (int key in list.Keys)
                     {
-                        cboOccupancyMode.Items.Add(list[num].Name);
+                        cboOccupancyMode.Items.Add(list[key].Name);
                     }
                     Part part = cfg.GetPart("OccupancyMode", "OccupancyMode");
                     data = new byte[(part.Size + 7) / 8];

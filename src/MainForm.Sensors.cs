@@ -628,14 +628,14 @@ namespace SUP {
             {
                 Part part = cfg.GetPart("OccupancyLevels", "OccupiedLevel");
                 int partByteSize = (part.Size + 7) / 8;
-                string value1 = dataOccLevels.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                string levelText = dataOccLevels.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 value = new byte[partByteSize];
                 // The current value is read only to confirm the part exists for this row; its
                 // bytes are then replaced entirely.
                 if (db.GetPartValue("OccupancyLevels", "OccupiedLevel", e.RowIndex, ref value))
                 {
-                    value1 = value1.Replace("%", "");
-                    int newLevel = int.Parse(value1);
+                    levelText = levelText.Replace("%", "");
+                    int newLevel = int.Parse(levelText);
                     // Percent back to byte: 50% gives 50 * 255 / 100 = 127.5, which Math.Round
                     // rounds to even, giving 128, so it shows as 50% again.
                     newLevel = (int)Math.Round(newLevel * 255.0 / 100.0);
@@ -690,12 +690,12 @@ namespace SUP {
             {
                 Part part = cfg.GetPart("OccupancyLevels", "UnoccupiedLevel");
                 int partByteSize = (part.Size + 7) / 8;
-                string value1 = dataOccLevels.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
+                string levelText = dataOccLevels.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                 value = new byte[partByteSize];
                 if (db.GetPartValue("OccupancyLevels", "UnoccupiedLevel", e.RowIndex, ref value))
                 {
-                    value1 = value1.Replace("%", "");
-                    int newLevel = int.Parse(value1);
+                    levelText = levelText.Replace("%", "");
+                    int newLevel = int.Parse(levelText);
                     newLevel = (int)Math.Round(newLevel * 255.0 / 100.0);
                     value = BitConverter.GetBytes(newLevel);
                     Array.Resize<byte>(ref value, partByteSize); //Pads with zeros

@@ -229,12 +229,12 @@ namespace SUP
         /// </summary>
         private void FilterDevTypes(string version)
         {
-            string conf = "";
+            string previousDevType = "";
 
             // The current selection is read before Clear() removes it.
             if (cboDevType.SelectedItem != null)
             {
-                conf = cboDevType.SelectedItem.ToString();
+                previousDevType = cboDevType.SelectedItem.ToString();
             }
 
             cboDevType.Items.Clear();
@@ -247,9 +247,9 @@ namespace SUP
                 }
             }
 
-            if (cboDevType.Items.Contains(conf))
+            if (cboDevType.Items.Contains(previousDevType))
             {
-                cboDevType.SelectedItem = conf;
+                cboDevType.SelectedItem = previousDevType;
             }
             else
             {
@@ -295,7 +295,7 @@ namespace SUP
                 dt = cboDevType.SelectedItem.ToString();
             }
 
-            Cursor prevState = Cursor.Current;
+            Cursor previousCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
 
             Config newCfg = new Config();
@@ -306,7 +306,7 @@ namespace SUP
             {
                 Log.WriteToLog("Form1", "Error: Requested configuration not supported: ");
                 MessageBox.Show("No configuration found with that particular firmware and device type");
-                Cursor.Current = prevState;
+                Cursor.Current = previousCursor;
                 return;
             }
 
@@ -345,7 +345,7 @@ namespace SUP
             // The conversion flag is cleared in both branches so a later switch does not repeat a
             // stale warning.
             db.SetLoadTypesHaveBeenConverted(false);
-            Cursor.Current = prevState;
+            Cursor.Current = previousCursor;
         }
 
         private void cboNumZones_SelectedIndexChanged(object sender, EventArgs e)
@@ -433,13 +433,13 @@ namespace SUP
         /// </summary>
         private void FilterCciModes(string cciType)
         {
-            string options = "";
+            string previousMode = "";
 
             // The mode is read before the list changes so it can be reselected if it is still
             // present.
             if (cboCciMode.SelectedItem != null)
             {
-                options = cboCciMode.SelectedItem.ToString();
+                previousMode = cboCciMode.SelectedItem.ToString();
             }
 
             if (cciType == "Momentary")
@@ -461,9 +461,9 @@ namespace SUP
                 return;
             }
 
-            if (cboCciMode.Items.Contains(options))
+            if (cboCciMode.Items.Contains(previousMode))
             {
-                cboCciMode.SelectedItem = options;
+                cboCciMode.SelectedItem = previousMode;
             }
             else
             {
@@ -476,20 +476,20 @@ namespace SUP
 
         private void cboCciType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string options;
+            string cciType;
 
             // The null fallback only affects filtering. SelectedItem is still dereferenced below
             // and throws when it is null.
             if (cboCciType.SelectedItem == null)
             {
-                options = cboCciType.Items[0].ToString();
+                cciType = cboCciType.Items[0].ToString();
             }
             else
             {
-                options = cboCciType.SelectedItem.ToString();
+                cciType = cboCciType.SelectedItem.ToString();
             }
 
-            FilterCciModes(options);
+            FilterCciModes(cciType);
 
             string selectedCciType = cboCciType.SelectedItem.ToString();
             byte[] data = cfg.GetValueFromName("CCIType", "CCIType", selectedCciType);
@@ -1069,11 +1069,11 @@ namespace SUP
             // would still produce an invalid expression.
             string quote = (country != null && country.Contains("'")) ? "\"" : "'";
             string xpath = "/countries/country[@CountryName=" + quote + country + quote + "]/state[@StateName='" + "USER DEFINED" + "']";
-            XmlNode xCountry = countryDoc.SelectSingleNode(xpath);
+            XmlNode userDefinedState = countryDoc.SelectSingleNode(xpath);
 
             // A country counts as having states only when it has no state entry named "USER
             // DEFINED". A country that is absent from the file also gets true here.
-            if (xCountry == null)
+            if (userDefinedState == null)
             {
                 return true;
             }

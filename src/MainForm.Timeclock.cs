@@ -89,8 +89,8 @@ namespace SUP
 
             // XPathLiteral keeps names with apostrophes, such as those of some towns, from
             // breaking the query.
-            string countrys = "/countries/country[@CountryName=" + XPathLiteral(filter_country) + "]";
-            XmlNode country = doc.SelectSingleNode(countrys);
+            string countryXPath = "/countries/country[@CountryName=" + XPathLiteral(filter_country) + "]";
+            XmlNode country = doc.SelectSingleNode(countryXPath);
             if (country == null)
             {
                 Log.WriteToLog(this.GetType().ToString(), "Error: Failed to find '" + filter_country + "' in country.xml");
@@ -213,15 +213,15 @@ namespace SUP
                 }
             }
 
-            string states = "/countries/country[@CountryName=" + XPathLiteral(country) + "]/state[@StateName=" + XPathLiteral(filter_state) + "]";
-            XmlNode state = doc.SelectSingleNode(states);
+            string stateXPath = "/countries/country[@CountryName=" + XPathLiteral(country) + "]/state[@StateName=" + XPathLiteral(filter_state) + "]";
+            XmlNode state = doc.SelectSingleNode(stateXPath);
             // A state that is not found returns quietly, leaving the city list as it was.
             if (state == null)
             {
                 return;
             }
 
-            string temp_state = this.cboCity.Text;
+            string temp_city = this.cboCity.Text;
             this.cboCity.Items.Clear();
             foreach (XmlNode node in state.ChildNodes)
             {
@@ -232,9 +232,9 @@ namespace SUP
                 string cityName = node.Attributes["CityName"].Value;
                 this.cboCity.Items.Add(cityName);
             }
-            if (this.cboCity.Items.Contains(temp_state))
+            if (this.cboCity.Items.Contains(temp_city))
             {
-                this.cboCity.SelectedItem = temp_state;
+                this.cboCity.SelectedItem = temp_city;
             }
             else
             {
@@ -575,7 +575,7 @@ namespace SUP
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkFindCoordinates_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string url = "http://www.whatsmygps.com/";
 

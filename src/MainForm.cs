@@ -199,7 +199,7 @@ namespace SUP
             cboFirmware.SelectedItem = compatibleCodeRev;
 
             connected = true;
-            this.toolStripStatusLabel1.Text = "Device: " + dev.GetSerial() + " (" + version + ")";
+            this.deviceToolStripStatusLabel.Text = "Device: " + dev.GetSerial() + " (" + version + ")";
             this.connectToolStripMenuItem.Text = "Disconnect";
             this.transferToolStripMenuItem.Enabled = true;
             this.cboFirmware.Enabled = false;
@@ -248,7 +248,7 @@ namespace SUP
             // OpenFileDialog can change the process working directory; it is saved here and
             // restored afterwards so later relative paths still resolve against the original
             // folder.
-            string s = Environment.CurrentDirectory;
+            string savedDirectory = Environment.CurrentDirectory;
             OpenFileDialog d = new OpenFileDialog();
             d.FileName = "Save1.qsg";
             d.DefaultExt = "qsg";
@@ -261,7 +261,7 @@ namespace SUP
                     OpenFile(d.FileName);
                 }
             }
-            Environment.CurrentDirectory = s;
+            Environment.CurrentDirectory = savedDirectory;
           
         }
 
@@ -333,7 +333,7 @@ namespace SUP
         private void disconnectFromQSG()
         {
             connected = false;
-            this.toolStripStatusLabel1.Text = "Device: <Not connected>";
+            this.deviceToolStripStatusLabel.Text = "Device: <Not connected>";
             this.connectToolStripMenuItem.Text = "Connect";
             this.transferToolStripMenuItem.Enabled = false;
             this.cboFirmware.Enabled = true;

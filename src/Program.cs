@@ -49,7 +49,7 @@ namespace SUP
 
             Log.WriteToLog(typeof(Program).ToString(),
                "Creating the main window class");
-            MainForm x = new MainForm();
+            MainForm mainForm = new MainForm();
             string file = "";
 
             if (args.Length > 0 && args[0] != null)
@@ -62,13 +62,13 @@ namespace SUP
                file = Application.StartupPath + "\\defaults.dat";
             }
 
-            x.OpenFile(file);
+            mainForm.OpenFile(file);
 
             // Application.Run blocks until the main window closes, so the mutex is held for the
             // application's lifetime.
             Log.WriteToLog(typeof(Program).ToString(),
                "Displaying the main window");
-            Application.Run(x);
+            Application.Run(mainForm);
 
             //This is not normal Application code, but required to make
             //sure the single instance works. GC can collect the mutex before

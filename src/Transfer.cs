@@ -78,7 +78,7 @@ namespace SUP
             btnCancelTransfer.Enabled = true;
             groupBox3.Text = "Reading from device...";
 
-            int totalOccurances = 0;
+            int totalBytes = 0;
 
             // The progress total counts bytes, not occurrences: an item of Size 4 with 10
             // occurrences adds 40, matching the per-occurrence step of Size below.
@@ -90,12 +90,12 @@ namespace SUP
 
                 if (itemsToTransfer.Contains(spot.Key) && spot.Value.Uploadable)
                 {
-                    totalOccurances += spot.Value.Size * spot.Value.Occurances;
+                    totalBytes += spot.Value.Size * spot.Value.Occurances;
                 }
 
             } // foreach
 
-            progressBar.Maximum = totalOccurances;
+            progressBar.Maximum = totalBytes;
             progressBar.Value = 0;
 
             // Reset here so a cancel left over from an earlier transfer does not stop this one at
@@ -211,7 +211,7 @@ namespace SUP
             btnCancelTransfer.Enabled = true;
             groupBox3.Text = "Writing to device...";
 
-            int totalOccurances = 0;
+            int totalBytes = 0;
 
             Dictionary<string, Item> configItems = cfg.GetAllItems();
             List<string> itemsToTransfer = GetItemsToTransfer();
@@ -221,20 +221,20 @@ namespace SUP
 
                 if (itemsToTransfer.Contains(spot.Key) && spot.Value.Uploadable)
                 {
-                    totalOccurances += spot.Value.Size * spot.Value.Occurances;
+                    totalBytes += spot.Value.Size * spot.Value.Occurances;
                 }
 
             } // foreach
 
-            progressBar.Maximum = totalOccurances;
+            progressBar.Maximum = totalBytes;
             progressBar.Value = 0;
 
             string version = cfg.GetVersion();
-            bool write23 = false;
+            bool oneByteAtATime = false;
             // The second character of the version string selects the write mode passed to every
             // WriteItemOccurance call; a version shorter than two characters throws here.
             if (version[1] == '1')
-                write23 = true;
+                oneByteAtATime = true;
 
             transferIsCanceled = false;
 
@@ -303,7 +303,7 @@ namespace SUP
 
                         } // if
 
-                        DeviceResult writeResult = dev.WriteItemOccurance(spot.Value, i, buffer, write23);
+                        DeviceResult writeResult = dev.WriteItemOccurance(spot.Value, i, buffer, oneByteAtATime);
 
                         if (writeResult != DeviceResult.Success)
                         {

@@ -15,7 +15,7 @@ namespace SUP.Tests
         /// <summary>Status text, Connect's text, whether Transfer... is on and whether the device settings can be changed.</summary>
         private static string State(MainForm form)
         {
-            return string.Join("|", App.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text,
+            return string.Join("|", App.Get<ToolStripStatusLabel>(form, "deviceToolStripStatusLabel").Text,
                 App.Get<ToolStripMenuItem>(form, "connectToolStripMenuItem").Text, App.Get<ToolStripMenuItem>(form, "transferToolStripMenuItem").Enabled,
                 App.Get<ComboBox>(form, "cboFirmware").Enabled, App.Get<ComboBox>(form, "cboDevType").Enabled, App.Get<ComboBox>(form, "cboNumZones").Enabled);
         }
