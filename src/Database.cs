@@ -198,7 +198,7 @@ namespace SUP
                               UInt16 timeVal = BitConverter.ToUInt16(tempBytes, 0);
                               // A part of n bits holds values below 2^n; with an 8-bit new part,
                               // 200 fits and 300 does not.
-                              double maxVal = Math.Pow(2, (double)newPart.Size);
+                              double maxVal = Math.Pow(2, newPart.Size);
                               if (timeVal < maxVal)
                               {
                                  //the value fits, just convert it to the smaller byte size
@@ -306,15 +306,12 @@ namespace SUP
                newLocation[2] = part.DefaultValue;
             }
 
-            tempBytes = new byte[2];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "Country", newLocation[0]);
             newEntries["TimeClockLocation"].UpdatePartValue("Country", 0, tempBytes);
 
-            tempBytes = new byte[2];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "State", newLocation[1]);
             newEntries["TimeClockLocation"].UpdatePartValue("State", 0, tempBytes);
 
-            tempBytes = new byte[2];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "City", newLocation[2]);
             newEntries["TimeClockLocation"].UpdatePartValue("City", 0, tempBytes);
 
@@ -364,15 +361,12 @@ namespace SUP
                oldLocation[2] = part.DefaultValue;
             }
 
-            tempBytes = new byte[1];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "Country", oldLocation[0]);
             newEntries["TimeClockLocation"].UpdatePartValue("Country", 0, tempBytes);
 
-            tempBytes = new byte[1];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "State", oldLocation[1]);
             newEntries["TimeClockLocation"].UpdatePartValue("State", 0, tempBytes);
 
-            tempBytes = new byte[1];
             tempBytes = newCfg.GetValueFromName("TimeClockLocation", "City", oldLocation[2]);
             newEntries["TimeClockLocation"].UpdatePartValue("City", 0, tempBytes);
 

@@ -106,7 +106,6 @@ namespace SUP
 				// the grid, in screen coordinates built from the nested container offsets.
 				addEvent.Left = this.Left + tabSections.Left + grpEvents.Left + dataEventsSunday.Left + dataEventsSunday.Width / 2 - addEvent.Width / 2;
 				addEvent.Top = this.Top + tabSections.Top + grpEvents.Top + dataEventsSunday.Top - addEvent.Height;
-				addEvent.StartPosition = FormStartPosition.Manual;
 
 				//show new event dialog
 				addEvent.ShowDialog();

@@ -441,8 +441,8 @@ namespace SUP {
                 // ArgumentOutOfRangeException for values outside Minimum and Maximum. That
                 // exception is caught and the minimum used instead; a FormatException from
                 // int.Parse is not caught.
-                numGracePeriod.Minimum = (decimal)part.Minimum;
-                numGracePeriod.Maximum = (decimal)part.Maximum;
+                numGracePeriod.Minimum = part.Minimum;
+                numGracePeriod.Maximum = part.Maximum;
                 value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("OccupancyInfo", "GracePeriod", 0, ref value))
                 {
@@ -451,11 +451,11 @@ namespace SUP {
                         // The stored bytes are converted to their configured name, which must be a
                         // whole number for int.Parse. Assigning Value raises ValueChanged, which
                         // writes the value straight back.
-                        numGracePeriod.Value = (decimal)int.Parse(cfg.GetNameFromValue("OccupancyInfo", "GracePeriod", value));
+                        numGracePeriod.Value = int.Parse(cfg.GetNameFromValue("OccupancyInfo", "GracePeriod", value));
                     }
                     catch (System.ArgumentOutOfRangeException)
                     {
-                        numGracePeriod.Value = (decimal)part.Minimum;
+                        numGracePeriod.Value = part.Minimum;
                     }
                 }
             }
@@ -468,18 +468,18 @@ namespace SUP {
             {
                 numAutoTurnoff.Enabled = true;
                 Part part = cfg.GetPart("OccupancyInfo", "TurnoffTimer");
-                numAutoTurnoff.Minimum = (decimal)part.Minimum;
-                numAutoTurnoff.Maximum = (decimal)part.Maximum;
+                numAutoTurnoff.Minimum = part.Minimum;
+                numAutoTurnoff.Maximum = part.Maximum;
                 value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("OccupancyInfo", "TurnoffTimer", 0, ref value))
                 {
                     try
                     {
-                        numAutoTurnoff.Value = (decimal)int.Parse(cfg.GetNameFromValue("OccupancyInfo", "TurnoffTimer", value));
+                        numAutoTurnoff.Value = int.Parse(cfg.GetNameFromValue("OccupancyInfo", "TurnoffTimer", value));
                     }
                     catch (System.ArgumentOutOfRangeException)
                     {
-                        numAutoTurnoff.Value = (decimal)part.Minimum;
+                        numAutoTurnoff.Value = part.Minimum;
                     }
                 }
             }
@@ -492,18 +492,18 @@ namespace SUP {
             {
                 numVacancyDelay.Enabled = true;
                 Part part = cfg.GetPart("OccupancyInfo", "VacancyDelay");
-                numVacancyDelay.Minimum = (decimal)part.Minimum;
-                numVacancyDelay.Maximum = (decimal)part.Maximum;
+                numVacancyDelay.Minimum = part.Minimum;
+                numVacancyDelay.Maximum = part.Maximum;
                 value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("OccupancyInfo", "VacancyDelay", 0, ref value))
                 {
                     try
                     {
-                        numVacancyDelay.Value = (decimal)int.Parse(cfg.GetNameFromValue("OccupancyInfo", "VacancyDelay", value));
+                        numVacancyDelay.Value = int.Parse(cfg.GetNameFromValue("OccupancyInfo", "VacancyDelay", value));
                     }
                     catch (System.ArgumentOutOfRangeException)
                     {
-                        numVacancyDelay.Value = (decimal)part.Minimum;
+                        numVacancyDelay.Value = part.Minimum;
                     }
                 }
             }

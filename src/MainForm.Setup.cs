@@ -777,9 +777,7 @@ namespace SUP
             prt = cfg.GetPart("TimeClockLocation", "Country");
             data = new byte[(prt.Size + 7) / 8];
 
-            if (!db.GetPartValue("TimeClockLocation", "Country", 0, ref data))
-            {
-            }
+            db.GetPartValue("TimeClockLocation", "Country", 0, ref data);
             // The country is read even when the read fails. The name is then derived from the
             // freshly allocated, all-zero buffer.
             string currentCountry = cfg.GetNameFromValue("TimeClockLocation", "Country", data);
@@ -895,10 +893,10 @@ namespace SUP
                     // The stored latitude is in tenths of a degree and carries its sign. For
                     // example, -123 shows as "12.3" with "S" selected, and 455 shows as "45.5"
                     // with "N" selected. A value that cannot be parsed shows as "0.0".
-                    txtLatitude.Text = Math.Abs(tempLat / (decimal)10).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
+                    txtLatitude.Text = Math.Abs(tempLat / 10m).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
                     // Any value below 0.1, including zero, selects "S". So a stored 0 displays as
                     // 0.0 S.
-                    if (tempLat < (decimal)0.1)
+                    if (tempLat < 0.1m)
                     {
                         cboNS.SelectedItem = "S";
                     }
@@ -935,9 +933,9 @@ namespace SUP
 
                     // Longitude uses the same tenths encoding as latitude. For example, -805 shows
                     // as "80.5 W" and 1396 shows as "139.6 E".
-                    txtLongitude.Text = Math.Abs(tempLon / (decimal)10).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
+                    txtLongitude.Text = Math.Abs(tempLon / 10m).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
                     // Any value below 0.1, including zero, selects "W".
-                    if (tempLon < (decimal)0.1)
+                    if (tempLon < 0.1m)
                     {
                         cboEW.SelectedItem = "W";
                     }

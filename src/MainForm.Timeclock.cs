@@ -383,7 +383,6 @@ namespace SUP
         /// <param name="e"></param>
         private void txtLatitude_KeyPress(object sender, KeyPressEventArgs e)
         {
-            char c = e.KeyChar;
             if (!e.Handled)
             {
                 // Backspace (8), Escape (27) and '.' (46) are allowed along with digits. There is
@@ -611,8 +610,7 @@ namespace SUP
                 byte[] value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("TimeClockDayLightSaving", "Enabled", 0, ref value))
                 {
-                    string valStr;
-                    valStr = cfg.GetNameFromValue("TimeClockDayLightSaving", "Enabled", value);
+                    string valStr = cfg.GetNameFromValue("TimeClockDayLightSaving", "Enabled", value);
                     if (valStr == "1")
                     {
                         this.rdoEnableDST.Checked = true;
@@ -970,8 +968,7 @@ namespace SUP
                 byte[] value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("AfterHours", "Mode", 0, ref value))
                 {
-                    string valStr;
-                    valStr = cfg.GetNameFromValue("AfterHours", "Mode", value);
+                    string valStr = cfg.GetNameFromValue("AfterHours", "Mode", value);
                     // Any stored name other than "Disabled" or "Enabled" is shown as Follow.
                     if (valStr == "Disabled")
                     {
@@ -1013,8 +1010,8 @@ namespace SUP
                 Part part = cfg.GetPart("AfterHours", "DelayToFlash");
                 // Minimum and maximum are set before Value, because a NumericUpDown throws when
                 // Value falls outside its range.
-                this.numDelayToFlash.Minimum = (decimal)part.Minimum;
-                this.numDelayToFlash.Maximum = (decimal)part.Maximum;
+                this.numDelayToFlash.Minimum = part.Minimum;
+                this.numDelayToFlash.Maximum = part.Maximum;
                 // Update the value from the database
                 byte[] value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("AfterHours", "DelayToFlash", 0, ref value))
@@ -1026,7 +1023,7 @@ namespace SUP
                     {
                         val = part.Minimum;
                     }
-                    this.numDelayToFlash.Value = (decimal)val;
+                    this.numDelayToFlash.Value = val;
                 }
             }
 
@@ -1041,8 +1038,8 @@ namespace SUP
                 this.numDelayToOff.Enabled = true;
                 // Set the default values
                 Part part = cfg.GetPart("AfterHours", "DelayToOff");
-                this.numDelayToOff.Minimum = (decimal)part.Minimum;
-                this.numDelayToOff.Maximum = (decimal)part.Maximum;
+                this.numDelayToOff.Minimum = part.Minimum;
+                this.numDelayToOff.Maximum = part.Maximum;
                 // Update the value from the database
                 byte[] value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("AfterHours", "DelayToOff", 0, ref value))
@@ -1052,7 +1049,7 @@ namespace SUP
                     {
                         val = part.Minimum;
                     }
-                    this.numDelayToOff.Value = (decimal)val;
+                    this.numDelayToOff.Value = val;
                 }
             }
 
@@ -1067,8 +1064,8 @@ namespace SUP
                 this.numFlashCount.Enabled = true;
                 // Set the default values
                 Part part = cfg.GetPart("AfterHours", "FlashCount");
-                this.numFlashCount.Minimum = (decimal)part.Minimum;
-                this.numFlashCount.Maximum = (decimal)part.Maximum;
+                this.numFlashCount.Minimum = part.Minimum;
+                this.numFlashCount.Maximum = part.Maximum;
                 // Update the value from the database
                 byte[] value = new byte[(part.Size + 7) / 8];
                 if (db.GetPartValue("AfterHours", "FlashCount", 0, ref value))
@@ -1078,7 +1075,7 @@ namespace SUP
                     {
                         val = part.Minimum;
                     }
-                    this.numFlashCount.Value = (decimal)val;
+                    this.numFlashCount.Value = val;
                 }
             }
 
@@ -1248,8 +1245,7 @@ namespace SUP
                         value = new byte[(part.Size + 7) / 8];
                         if (db.GetPartValue("TimeClockEvents", "Enabled", n, ref value))
                         {
-                            string valStr;
-                            valStr = cfg.GetNameFromValue("TimeClockEvents", "Enabled", value);
+                            string valStr = cfg.GetNameFromValue("TimeClockEvents", "Enabled", value);
                             if (valStr == "1")
                             {
                                 isEnabled = true;
@@ -1283,11 +1279,8 @@ namespace SUP
                             minutesFromMidnight = ((value[0] & 0xF) << 8) + value[1];
 
 
-                            int hours;
-                            int minutes;
-
-                            hours = minutesFromMidnight / 60;
-                            minutes = minutesFromMidnight % 60;
+                            int hours = minutesFromMidnight / 60;
+                            int minutes = minutesFromMidnight % 60;
 
                             // Only the hour and minute matter here, so the date is fixed. A count
                             // of 1440 or more would give an hour of 24 or higher, which DateTime

@@ -157,8 +157,7 @@ namespace SUP
                         }
 
                         //update value shown in the cell
-                        Part part;
-                        part = cfg.GetPart("ZoneInfo", "LoadType");
+                        Part part = cfg.GetPart("ZoneInfo", "LoadType");
                         value = new byte[(part.Size + 7) / 8];
                         if (db.GetPartValue("ZoneInfo", "LoadType", i, ref value))
                         {
@@ -687,7 +686,6 @@ namespace SUP
             }
             else if (dataZoneInfo.Columns[e.ColumnIndex].Name == "ZoneLoadType")
             {
-                value = new byte[1];
                 string loadType = dataZoneInfo.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
 
                 //update Load Type in processor data
