@@ -12,10 +12,6 @@ namespace SUP
    /// </summary>
    public class Item
    {
-      /// <summary>
-      /// Describes one structure in the unit's memory: where it starts, its size per occurrence,
-      /// how many occurrences there are and the gap between them.
-      /// </summary>
       private Int32 address;
       private Int32 size;
       private Int32 occurances;

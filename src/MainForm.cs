@@ -342,8 +342,8 @@ namespace SUP
             tmrConnection.Stop();
         }
         /// <summary>
-        /// This is a linear scan, so the cost grows with the size of CharsSupportedByQSG. A
-        /// character that is not in that list is rejected.
+        /// Whether the unit's display can show c: a character that is not in
+        /// CharsSupportedByQSG is rejected.
         /// </summary>
         public bool charIsValidForLabels(char c)
         {

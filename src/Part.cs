@@ -141,11 +141,10 @@ namespace SUP
       {
          // Store values
          this.offset = offset;
-         // Min and max start at -1 until AddRange sets them.
          this.size = size;
          this.type = type;
 
-         // Set defaults
+         // Set defaults; min and max stay -1 until AddRange sets them.
          min = -1;
          max = -1;
          defVal = "";

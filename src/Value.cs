@@ -56,8 +56,6 @@ namespace SUP
       /// <param name="name">The name of this part value.</param>
       public Value(string name)
       {
-         // Holds the name of one raw value of a part and, optionally, the occurrences in which it
-         // is allowed.
          this.name = name;
          // -1 for both means no occurrence range has been set.
          minOcc = -1;
