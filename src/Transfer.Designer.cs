@@ -5,9 +5,9 @@ namespace SUP
         private System.ComponentModel.IContainer components = null;
 
         private System.Windows.Forms.ProgressBar progressBar;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox grpSections;
         private System.Windows.Forms.Button btnRead;
-        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.GroupBox grpProgress;
         private System.Windows.Forms.CheckBox chkSetup;
         private System.Windows.Forms.Button btnWrite;
         private System.Windows.Forms.CheckBox chkSensors;
@@ -29,18 +29,18 @@ namespace SUP
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Transfer));
             this.progressBar = new System.Windows.Forms.ProgressBar();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.grpSections = new System.Windows.Forms.GroupBox();
             this.chkSensors = new System.Windows.Forms.CheckBox();
             this.chkTimeclock = new System.Windows.Forms.CheckBox();
             this.chkScenes = new System.Windows.Forms.CheckBox();
             this.chkZones = new System.Windows.Forms.CheckBox();
             this.chkSetup = new System.Windows.Forms.CheckBox();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.grpProgress = new System.Windows.Forms.GroupBox();
             this.btnRead = new System.Windows.Forms.Button();
             this.btnWrite = new System.Windows.Forms.Button();
             this.btnCancelTransfer = new System.Windows.Forms.Button();
-            this.groupBox1.SuspendLayout();
-            this.groupBox3.SuspendLayout();
+            this.grpSections.SuspendLayout();
+            this.grpProgress.SuspendLayout();
             this.SuspendLayout();
             // 
             // progressBar
@@ -50,19 +50,19 @@ namespace SUP
             this.progressBar.Size = new System.Drawing.Size(393, 24);
             this.progressBar.TabIndex = 0;
             // 
-            // groupBox1
+            // grpSections
             // 
-            this.groupBox1.Controls.Add(this.chkSensors);
-            this.groupBox1.Controls.Add(this.chkTimeclock);
-            this.groupBox1.Controls.Add(this.chkScenes);
-            this.groupBox1.Controls.Add(this.chkZones);
-            this.groupBox1.Controls.Add(this.chkSetup);
-            this.groupBox1.Location = new System.Drawing.Point(12, 12);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(405, 44);
-            this.groupBox1.TabIndex = 1;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Sections To Transfer";
+            this.grpSections.Controls.Add(this.chkSensors);
+            this.grpSections.Controls.Add(this.chkTimeclock);
+            this.grpSections.Controls.Add(this.chkScenes);
+            this.grpSections.Controls.Add(this.chkZones);
+            this.grpSections.Controls.Add(this.chkSetup);
+            this.grpSections.Location = new System.Drawing.Point(12, 12);
+            this.grpSections.Name = "grpSections";
+            this.grpSections.Size = new System.Drawing.Size(405, 44);
+            this.grpSections.TabIndex = 1;
+            this.grpSections.TabStop = false;
+            this.grpSections.Text = "Sections To Transfer";
             // 
             // chkSensors
             // 
@@ -124,15 +124,15 @@ namespace SUP
             this.chkSetup.Text = "Setup";
             this.chkSetup.UseVisualStyleBackColor = true;
             // 
-            // groupBox3
+            // grpProgress
             // 
-            this.groupBox3.Controls.Add(this.progressBar);
-            this.groupBox3.Location = new System.Drawing.Point(12, 105);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(405, 50);
-            this.groupBox3.TabIndex = 3;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "Progress";
+            this.grpProgress.Controls.Add(this.progressBar);
+            this.grpProgress.Location = new System.Drawing.Point(12, 105);
+            this.grpProgress.Name = "grpProgress";
+            this.grpProgress.Size = new System.Drawing.Size(405, 50);
+            this.grpProgress.TabIndex = 3;
+            this.grpProgress.TabStop = false;
+            this.grpProgress.Text = "Progress";
             // 
             // btnRead
             // 
@@ -172,18 +172,18 @@ namespace SUP
             this.ClientSize = new System.Drawing.Size(423, 203);
             this.Controls.Add(this.btnCancelTransfer);
             this.Controls.Add(this.btnWrite);
-            this.Controls.Add(this.groupBox3);
+            this.Controls.Add(this.grpProgress);
             this.Controls.Add(this.btnRead);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.grpSections);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "Transfer";
             this.Text = "Transfer";
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
-            this.groupBox3.ResumeLayout(false);
+            this.grpSections.ResumeLayout(false);
+            this.grpSections.PerformLayout();
+            this.grpProgress.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -76,7 +76,7 @@ namespace SUP
             chkSensors.Enabled = false;
 
             btnCancelTransfer.Enabled = true;
-            groupBox3.Text = "Reading from device...";
+            grpProgress.Text = "Reading from device...";
 
             int totalBytes = 0;
 
@@ -136,7 +136,7 @@ namespace SUP
                         chkSensors.Enabled = true;
                     
                         btnCancelTransfer.Enabled = false;
-                        groupBox3.Text = "Progress";
+                        grpProgress.Text = "Progress";
                         progressBar.Value = 0;
                         // DoEvents lets the re-enabled controls repaint before the handler
                         // returns.
@@ -152,7 +152,7 @@ namespace SUP
                     if (readResult != DeviceResult.Success)
                     {
 
-                        groupBox3.Text = "Transfer failed.";
+                        grpProgress.Text = "Transfer failed.";
 
                         btnCancelTransfer.Enabled = false;
 
@@ -209,7 +209,7 @@ namespace SUP
             chkSensors.Enabled = false;
 
             btnCancelTransfer.Enabled = true;
-            groupBox3.Text = "Writing to device...";
+            grpProgress.Text = "Writing to device...";
 
             int totalBytes = 0;
 
@@ -290,7 +290,7 @@ namespace SUP
                                 chkSensors.Enabled = true;
 
                                 btnCancelTransfer.Enabled = false;
-                                groupBox3.Text = "Progress";
+                                grpProgress.Text = "Progress";
                                 progressBar.Value = 0;
                                 Application.DoEvents();
 
@@ -308,7 +308,7 @@ namespace SUP
                         if (writeResult != DeviceResult.Success)
                         {
 
-                            groupBox3.Text = "Transfer failed.";
+                            grpProgress.Text = "Transfer failed.";
 
                             btnCancelTransfer.Enabled = false;
 
